@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class DebugUtility
+{
+	public static bool	isDebugHelper				= false;
+}
