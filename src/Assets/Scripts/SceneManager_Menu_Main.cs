@@ -28,7 +28,7 @@ public class SceneManager_Menu_Main : MonoBehaviour
 		}
 
 
-		if (RecordManager.Instance.readLanguageSetting() == SystemInfo.Language.zhTW) {
+		if (RecordManager.Instance.readLanguageSetting() == Language.Chinese_Trandition) {
 			UIBistateInteractivePanel[] btns = Object.FindObjectsOfType(typeof(UIBistateInteractivePanel)) as UIBistateInteractivePanel[];
 			foreach( UIBistateInteractivePanel btn in btns ) {
 				if(btn.name == "Btn_Language_Panel")

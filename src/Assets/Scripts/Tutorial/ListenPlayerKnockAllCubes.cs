@@ -68,7 +68,7 @@ public class ListenPlayerKnockAllCubes : MonoBehaviour {
 					Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 					
 					if (Physics.Raycast(ray, out hit)){
-						if(BlockAction.Do == SceneManager_Tutorials.Instance.CurrentAction()){
+						if(PLAY_ACTION.HIT == SceneManager_Tutorials.Instance.CurrentAction()){
 							string cubeId = hit.transform.gameObject.GetComponent<CubeTag>().id;
 							if("1" == cubeId){
 								knock(hit.transform);

@@ -57,6 +57,7 @@ public class GUIManager_Credits : MonoBehaviour {
 
 
 	private void completeEasyMode() {
+		RecordManager.Instance.completeMode (GAME_MODE.EASY, 3);
 	}
 
 
@@ -69,6 +70,7 @@ public class GUIManager_Credits : MonoBehaviour {
 
 
 	private void completeHardMode() {
+		RecordManager.Instance.completeMode (GAME_MODE.HARD, 3);
 	}
 
 
@@ -77,6 +79,7 @@ public class GUIManager_Credits : MonoBehaviour {
 
 
 	private void clearIAPs() {
+		RecordManager.Instance.clearIAPs ();
 	}
 
 
@@ -152,30 +155,30 @@ public class GUIManager_Credits : MonoBehaviour {
 	}
 
 	private void invokeTai() {
-		invokeACredit ("Avery");
+		invokeACredit ("CreditA");
 	}
 
 	private void invokePJ() {
-		invokeACredit ("Blake");
+		invokeACredit ("CreditB");
 	}
 
 	private void invokeTeng() {
-		invokeACredit ("Casey");
+		invokeACredit ("CreditC");
 	}
 
 	private void invokeFreya() {
-		invokeACredit ("Drew");
+		invokeACredit ("CreditD");
 	}
 
 	private void invokeLash() {
-		invokeACredit ("Emery");
+		invokeACredit ("CreditE");
 	}
 
 	private void invokeZero() {
-		invokeACredit ("Finley");
+		invokeACredit ("CreditF");
 	}
 
 	private void invokeSophia() {
-		invokeACredit ("Harper");
+		invokeACredit ("CreditG");
 	}
 }
