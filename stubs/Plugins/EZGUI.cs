@@ -1,0 +1,111 @@
+// Stands in for the EZ GUI plug-in (Above and Beyond Software): the GUI controls the game's scripts touch, without drawing.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke;
+
+	// A tap on the button: calls the wired method by name, private ones too.
+	public void Press()
+	{
+		for (Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(methodToInvoke, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (m != null)
+			{
+				m.Invoke(scriptWithMethodToInvoke, null);
+				return;
+			}
+		}
+	}
+}
+
+public class UIPanelBase : MonoBehaviour
+{
+	public int index;
+}
+
+public class UIPanelManager : MonoBehaviour
+{
+	public UIPanelBase[] panels = new UIPanelBase[0];
+	int current;
+
+	public UIPanelBase CurrentPanel
+	{
+		get { return panels.Length > 0 ? panels[current] : null; }
+	}
+
+	public void MoveForward()
+	{
+		if (current < panels.Length - 1)
+			current++;
+		Debug.Log("panel: " + name + " " + (CurrentPanel != null ? CurrentPanel.name : "none"));
+	}
+}
+
+public class UIBtnChangePanel : MonoBehaviour
+{
+	public UIPanelManager panelManager;
+}
+
+public class UIStateToggleBtn : MonoBehaviour
+{
+	int state;
+
+	public int State { get { return state; } }
+
+	public void SetToggleState(int s)
+	{
+		state = s;
+	}
+}
+
+public class UIScrollList : MonoBehaviour
+{
+	int shownItem;
+
+	public int ShownItem { get { return shownItem; } }
+
+	public void ScrollToItem(int index, float scrollTime)
+	{
+		shownItem = index;
+	}
+}
+
+public class UIBistateInteractivePanel : MonoBehaviour
+{
+	bool revealed;
+
+	public bool Revealed { get { return revealed; } }
+
+	public void Reveal()
+	{
+		revealed = true;
+		Debug.Log("reveal: " + name);
+	}
+}
+
+public class SpriteText : MonoBehaviour
+{
+	string text = "";
+
+	public string Text
+	{
+		get { return text; }
+		set { text = value; }
+	}
+}
+
+public class UIManager : MonoBehaviour
+{
+	public Camera rayCamera;
+	public EZCameraSettings[] uiCameras = { new EZCameraSettings() };
+}
+
+public class EZCameraSettings
+{
+	public Camera camera;
+}
