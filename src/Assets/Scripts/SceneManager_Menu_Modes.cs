@@ -96,6 +96,7 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 		}
 
 		isPerfectOpen = currentModeOpenStatus;
+		setupIcon(GAME_MODE.LOTTERY);
 		#endregion
 
 		return true;
@@ -199,9 +200,9 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 		path2 = "Prefab/ModeStatus/Btn_Mo_" + modeStr + "_Lock";
 		
 		icon = GameObject.Find("Btn_Modes_" + modeStr);
-		locked = GameObject.Find("Btn_Mo_" + modeStr + "_Lock(Clone)");
-		
 		this.createGameObjectWithTransformAndOffset( path2, icon.transform, 0, 0, 0 );
+		
+		locked = GameObject.Find("Btn_Mo_" + modeStr + "_Lock(Clone)");
 		icon.collider.enabled = false; // let can't be selected.
 		
 		if( isTextMesh ) {

@@ -1,0 +1,161 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static readonly string[] Modes = { "Easy", "Normal", "Hard", "Time", "Perfect", "Lottery" };
+
+	static bool[] OpenModes()
+	{
+		return Array.ConvertAll(Modes, m => GameObject.Find("Btn_Modes_" + m).collider.enabled);
+	}
+
+	static Game ToEasyLevels()
+	{
+		return new Game().Run("wait 4", "press changeSceneToMenuModes", "wait 1", "press selectEasyMode", "wait 1");
+	}
+
+	[Fact]
+	public void ModesMenuChoosesOnlyOpenModesUnderMenuMusic()
+	{
+		Game game = new Game().Run("wait 4", "press changeSceneToMenuModes", "wait 1", "press selectNormalMode", "wait 1");
+		Assert.True(game.Printed("Btn_Modes_Normal is locked"));
+		Assert.Equal(GAME_STATE.MENU_MODES, GameManager.Instance.CurrentState);
+		game.Run("press selectEasyMode", "wait 1");
+		Assert.Equal(GAME_STATE.MENU_LEVELS, GameManager.Instance.CurrentState);
+		Assert.Equal(GAME_MODE.EASY, LevelInfo.Mode);
+		game.Run("press changeSceneToMenuModes", "wait 1", "key Escape", "wait 1");
+		Assert.Equal(GAME_STATE.MENU_MAIN, GameManager.Instance.CurrentState);
+		Assert.Single(game.Lines.FindAll(l => l.StartsWith("music:")));
+	}
+
+	// Easy is open; normal after easy level 40, hard after normal 40, time and perfect at 240 stars (the count shown while locked),
+	// the lottery with all levels open; a mode opened since the last visit shows its lock, replaced half a second later.
+	[Fact]
+	public void ModesOpenByTheirRules()
+	{
+		Game game = new Game().Run("wait 4");
+		RecordManager.Instance.writeLevelScore(1, 3);
+		game.Run("press changeSceneToMenuModes", "wait 1");
+		Assert.Equal(new[] { true, false, false, false, false, false }, OpenModes());
+		Assert.Equal("3", GameObject.Find("Obj_StarNumber").GetComponent<TextMesh>().text);
+		game.Run("press changeSceneToMenuMain", "wait 1");
+		RecordManager.Instance.writeLevelEverPlayed(40);
+		for (int id = 2; id <= 80; id++) RecordManager.Instance.writeLevelScore(id, 3);
+		game.Run("press changeSceneToMenuModes", "wait 0.6");
+		Assert.NotNull(GameObject.Find("Btn_Mo_Normal_Lock(Clone)"));
+		Assert.False(GameObject.Find("Btn_Modes_Normal").collider.enabled);
+		game.Run("wait 0.5");
+		Assert.Null(GameObject.Find("Btn_Mo_Normal_Lock(Clone)"));
+		Assert.NotNull(GameObject.Find("Vfx_ModeOpen(Clone)"));
+		Assert.Equal(new[] { true, true, false, true, true, false }, OpenModes());
+		RecordManager.Instance.enableAllLevel();
+		game.Run("press changeSceneToMenuMain", "wait 1", "press changeSceneToMenuModes", "wait 1.5");
+		Assert.Equal(new[] { true, true, true, true, true, true }, OpenModes());
+	}
+
+	[Fact]
+	public void LevelsMenuPicksOnlyOpenLevels()
+	{
+		Game game = ToEasyLevels().Run("press PickLevel_02", "press PickLevel_01", "wait 1");
+		Assert.True(game.Printed("Btn_Level_02 is locked"));
+		Assert.Equal(GAME_STATE.GAMEPLAY, GameManager.Instance.CurrentState);
+		Assert.Equal(1, RecordManager.Instance.readLastSelectedLevelNumber());
+		Assert.Equal(GAME_MODE.EASY, RecordManager.Instance.readLastSelectedGameMode());
+	}
+
+	// A completed level shows a star a point, the level after a played one opens, the rest stay locked;
+	// stars gained since the last visit count up; the newest completed level opens; the list opens on the last level's page.
+	[Fact]
+	public void LevelsOpenAndCountTheirStars()
+	{
+		Game game = ToEasyLevels().Run("press changeSceneToMenuModes", "wait 1");
+		RecordManager records = RecordManager.Instance;
+		records.writeLevelScore(1, 3);
+		records.writeLevelScore(2, 1);
+		records.writeLevelEverPlayed(1);
+		records.writeLevelEverPlayed(2);
+		records.writeLastSelectedLevelNumber(10);
+		game.Run("press selectEasyMode", "wait 0.5");
+		int[] stars = new int[4];
+		bool[] open = new bool[4];
+		for (int n = 1; n <= 4; n++)
+		{
+			GameObject icon = GameObject.Find("Btn_Level_0" + n);
+			open[n - 1] = icon.collider.enabled;
+			foreach (Transform child in icon.transform) if (child.name == "Obj_LevelStar(Clone)") stars[n - 1]++;
+		}
+		Assert.Equal(new[] { 3, 1, 0, 0 }, stars);
+		Assert.Equal(new[] { true, true, true, false }, open);
+		Assert.Equal(1, ((UIScrollList)UnityEngine.Object.FindObjectOfType(typeof(UIScrollList))).ShownItem);
+		SpriteText text = GameObject.Find("Tex_Star").GetComponent<SpriteText>();
+		Assert.Equal("0", text.Text);
+		game.Run("wait 1");
+		Assert.Equal("4", text.Text);
+		Assert.True(game.Printed("sound: soundEffectWhenGettingStarsOnMenuLevels"));
+		Assert.NotNull(GameObject.Find("Vfx_LevelOpen(Clone)"));
+	}
+
+	// Lottery: a pick draws a type and shows its machine; its lever spins it and starts the level under that type's rules.
+	[Fact]
+	public void LotteryStartsTheLevelUnderTheDrawnRules()
+	{
+		Game game = new Game().Run("wait 4");
+		RecordManager.Instance.enableAllLevel();
+		game.Run("press changeSceneToMenuModes", "wait 1", "press selectLotteryMode", "wait 1", "press PickLevel_02", "wait 0.5");
+		LOTTERY_TYPE type = LevelInfo.Lottery;
+		Assert.NotNull(GameObject.Find(type == LOTTERY_TYPE.TIME_LIMITED ? "Lottery_Time" : type == LOTTERY_TYPE.PERFECT ? "Lottery_Perfect" : "Lottery_TimePerfect"));
+		game.Run("tap 480 120", "wait 4");
+		Assert.True(game.Printed("sound: soundEffectWhenSlotWork"));
+		Assert.True(game.Printed("sound: soundEffectWhenSlotComplete"));
+		Assert.Equal(GAME_STATE.GAMEPLAY, GameManager.Instance.CurrentState);
+		Assert.Equal(type == LOTTERY_TYPE.TIME_LIMITED ? 3 : 0, LotteryConfig.getMaxMistakeChances());
+		Assert.Equal(type == LOTTERY_TYPE.PERFECT ? LevelConfig.getMaxGameTime() : 3600f, LotteryConfig.getMaxGameTime());
+	}
+
+	// A collection shows completed levels as topics and the rest as turning locks; a tap brings a topic to the front,
+	// another sends it back; back returns to its page of the collections menu; the main menu clears it. Collection music once.
+	[Fact]
+	public void CollectionShowsItsTopicsAndGoesBack()
+	{
+		Game game = new Game().Run("wait 4");
+		RecordManager.Instance.writeLevelScore(44, 2);
+		game.Run("press changeSceneToMenuCollections", "wait 1", "press PickCollection_08", "wait 1");
+		Assert.Equal(8, RecordManager.Instance.readLastSelectedCollcetionID());
+		GameObject topic = Assert.Single(GameObject.FindGameObjectsWithTag("TOPIC"));
+		Assert.Equal("T_044", topic.name);
+		Assert.Equal(5, UnityEngine.Object.FindObjectsOfType(typeof(SelfRotation)).Length);
+		Vector3 place = topic.transform.position, at = Camera.main.WorldToScreenPoint(place);
+		game.Run("tap " + (int)at.x + " " + (int)at.y, "wait 0.1");
+		Assert.Equal(new Vector3(0, 3, -10), topic.transform.position);
+		game.Run("tap 10 10", "wait 0.1");
+		Assert.Equal(place, topic.transform.position);
+		game.Run("press changeSceneBack", "wait 1");
+		Assert.Equal(GAME_STATE.MENU_COLLECTIONS, GameManager.Instance.CurrentState);
+		Assert.Equal(1, ((UIScrollList)UnityEngine.Object.FindObjectOfType(typeof(UIScrollList))).ShownItem);
+		game.Run("press changeSceneToMenuMain", "wait 1");
+		Assert.Equal(0, RecordManager.Instance.readLastSelectedCollcetionID());
+		Assert.Single(game.Lines.FindAll(l => l == "music: musicOnCollection"));
+	}
+
+	// Credits: a tapped credit stays locked until back to its default clip; A to G in order (only) fires the bullet;
+	// the title says Free; a cheat changes the records; credits music.
+	[Fact]
+	public void CreditsSecretTitleAndCheats()
+	{
+		Game game = new Game().Run("wait 4", "press changeSceneToCredits", "wait 1", "press invokeTai", "press invokeTai");
+		Assert.True(game.Printed("music: musicOnCredits"));
+		Assert.Equal("Oh! Cube Free", GameObject.Find("00Oh!Cube").GetComponent<SpriteText>().Text);
+		Assert.True(game.Printed("CreditA is locked"));
+		game.Run("press invokePJ", "press invokeTeng", "press invokeLash", "press invokeFreya", "press invokeZero", "press invokeSophia", "wait 2");
+		Assert.Null(GameObject.Find("Bullet(Clone)"));
+		game.Run("press invokeTai", "press invokePJ", "press invokeTeng", "press invokeFreya", "press invokeLash", "press invokeZero", "press invokeSophia");
+		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+		game.Run("press completeEasyMode");
+		Assert.Equal(120, RecordManager.Instance.getCurrentScore());
+		game.Run("press clearLevelScores", "key Escape", "wait 1");
+		Assert.Equal(0, RecordManager.Instance.getCurrentScore());
+		Assert.Equal(GAME_STATE.MENU_MAIN, GameManager.Instance.CurrentState);
+	}
+}
