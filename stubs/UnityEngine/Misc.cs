@@ -50,7 +50,8 @@ namespace UnityEngine
 		}
 
 		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
+		// Outside the texture the coordinates repeat (the default wrap mode).
+		public void SetPixel(int x, int y, Color color) { pixels[y % height * width + x % width] = color; }
 		// Nothing is rendered: the pixels read are blank.
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
 		public void Apply() { }
