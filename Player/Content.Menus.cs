@@ -32,7 +32,9 @@ public static partial class Content
 				if (n % 8 == 1) page = Obj("Page_" + (n / 8 + 1), mover);
 				Button("Btn_Level_" + n.ToString("00"), gui, "PickLevel_" + n.ToString("00"), page);
 			}
-			Obj("Tex_Star").AddComponent<SpriteText>();
+			GameObject star = Obj("Tex_Star");
+			star.AddComponent<SpriteText>();
+			star.AddComponent<TextGUI_ScoreRecord>();
 		});
 		// A lottery slot machine: the spin clip on Slots_In, the lever Slots_Btn below the screen's centre.
 		Engine.RegisterPrefab("Prefab/Misc/Lottery_", path =>

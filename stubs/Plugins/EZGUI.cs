@@ -95,7 +95,7 @@ public class SpriteText : MonoBehaviour
 	public string Text
 	{
 		get { return text; }
-		set { text = value; }
+		set { if (value != text) Debug.Log("text: " + name + " " + value); text = value; }
 	}
 }
 
