@@ -38,7 +38,7 @@ public static partial class Content
 			Button("Btn_Tutorials", gui, "showTutorials");
 			Button("Btn_IAP", gui, "showIAP");
 			// Play again / go on: below the screen until the level is won or lost.
-			Button("Tex_Play_Gameplay", gui, "changeScene").transform.position = new Vector3(0, -1000, 0);
+			Button("Tex_Play_Gameplay", gui, "changeScene").gameObject.AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
 			Obj("Tex_Play_Gameplay_Position").transform.position = new Vector3(0, -200, -100);
 			Obj("Guide_UIPanelManager").AddComponent<UIPanelManager>().panels = Panels("Guide");
 			Obj("IAP_PanelManager").AddComponent<UIPanelManager>().panels = Panels("IAP");

@@ -61,10 +61,32 @@ public class BillingManager : MonoBehaviour
     #region Method
     
         private void init()
-        {}
+        {
+            AppStore.Start();
+        }
         
         public void tryToBuyIAP( int IapID )
         {
+            if ( 4 != IapID )
+            {
+                showPurchaseResult( IapID, false );
+                return;
+            }
+            
+            AppStore.Purchase( iOS_IAP_IDs[0], delegate( bool isPaid, string error ) { showPurchaseResult( IapID, isPaid ); } );
+        }
+        
+        private void showPurchaseResult( int IapID, bool isPaid )
+        {
+            if ( isPaid )
+            {
+                AppStore.ShowAlert( getPurchaseSuccessfulTitle(), getPurchaseSuccessfulDescription(), getOK() );
+                RecordManager.Instance.writeIAP( IapID, true );
+            }
+            else
+            {
+                AppStore.ShowAlert( getPurchaseFailedTitle(), getPurchaseFaileDescription(), getOK() );
+            }
         }
                      
         private string getPurchaseSuccessfulTitle()

@@ -70,6 +70,7 @@ public class RatingManager : MonoBehaviour {
 			}
 			
 			temp += "&type=Purple+Software";
+			AppStore.ShowReviewPrompt(getRatingTitle(), getRatingDescription(), temp);
 		}
 	}
 
