@@ -22,10 +22,12 @@ public static partial class Content
 		return go;
 	}
 
-	/// An EZ GUI button with a box collider that calls `method` on `target` when pressed.
+	/// An EZ GUI button with a box collider that calls `method` on `target` when pressed;
+	/// placed far from the 3D scene, as the GUI camera's objects are, so a tap on a cube never reaches it.
 	public static UIButton Button(string name, MonoBehaviour target, string method, GameObject parent = null)
 	{
 		GameObject go = Obj(name, parent);
+		go.transform.position = new Vector3(0, 0, -5000);
 		go.AddComponent<BoxCollider>();
 		UIButton button = go.AddComponent<UIButton>();
 		button.scriptWithMethodToInvoke = target;
