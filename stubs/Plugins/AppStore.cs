@@ -18,10 +18,7 @@ public static class AppStore
 	public static void Purchase(string productId, Action<bool, string> done)
 	{
 		Debug.Log("store: purchase " + productId + (AnswerPaid ? " paid" : " unpaid"));
-		if (AnswerPaid)
-			done(true, "purchase of " + productId + " completed");
-		else
-			done(false, "purchase of " + productId + " not paid");
+		done(AnswerPaid, "purchase of " + productId + (AnswerPaid ? " completed" : " not paid"));
 	}
 
 	public static void ShowAlert(string title, string message, string button)

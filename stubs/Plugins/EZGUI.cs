@@ -53,14 +53,9 @@ public class UIBtnChangePanel : MonoBehaviour
 
 public class UIStateToggleBtn : MonoBehaviour
 {
-	int state;
+	public int State;
 
-	public int State { get { return state; } }
-
-	public void SetToggleState(int s)
-	{
-		state = s;
-	}
+	public void SetToggleState(int s) { State = s; }
 }
 
 public class UIScrollList : MonoBehaviour
@@ -77,13 +72,8 @@ public class UIScrollList : MonoBehaviour
 
 public class UIBistateInteractivePanel : MonoBehaviour
 {
-	bool revealed;
-
-	public bool Revealed { get { return revealed; } }
-
 	public void Reveal()
 	{
-		revealed = true;
 		Debug.Log("reveal: " + name);
 	}
 }

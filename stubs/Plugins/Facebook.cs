@@ -1,5 +1,4 @@
-// Stands in for the studio's Facebook wrapper (Teldatia*, FBTool) and Prime31's Facebook / ResultLogger:
-// no network; sign-in always succeeds and every answer comes a frame later, as a server's reply would.
+// Stands in for the studio's Facebook wrapper (Teldatia*, FBTool) and Prime31's Facebook / ResultLogger: no network; sign-in always succeeds, answers come a frame later.
 using System;
 using UnityEngine;
 

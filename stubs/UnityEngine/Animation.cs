@@ -54,17 +54,16 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 
-		public bool Play() { return Start(clip); }
-		public bool Play(string animation) { return Start(GetClip(animation)); }
+		public void Play() { Start(clip); }
+		public void Play(string animation) { Start(GetClip(animation)); }
 		public void CrossFade(string animation, float fadeLength) { Start(GetClip(animation)); }
 		public void Stop() { playing = null; }
 
-		bool Start(AnimationClip c)
+		void Start(AnimationClip c)
 		{
-			if (c == null) return false;
+			if (c == null) return;
 			playing = c;
 			endTime = Time.time + c.length;
-			return true;
 		}
 	}
 

@@ -20,8 +20,8 @@ namespace UnityEngine
 	// Kept in PlayerPrefs.json in the data folder, written on every change.
 	public static class PlayerPrefs
 	{
-		internal static Dictionary<string, string> values = new Dictionary<string, string>();
-		internal static Dictionary<string, int> ints = new Dictionary<string, int>();
+		static Dictionary<string, string> values = new Dictionary<string, string>();
+		static Dictionary<string, int> ints = new Dictionary<string, int>();
 
 		static string File { get { return Engine.DataFolder == null ? null : Path.Combine(Engine.DataFolder, "PlayerPrefs.json"); } }
 
@@ -65,10 +65,10 @@ namespace UnityEngine
 		{
 			Object o;
 			string key = path + "|" + type;
-			if (cache.TryGetValue(key, out o) && o) return o;
+			if (cache.TryGetValue(key, out o) && o != null) return o;
 			o = null;
-			if (type == null || type.IsAssignableFrom(typeof(GameObject))) o = Engine.BuildPrefab(path, null);
-			if (o == null && (type == null || type.IsAssignableFrom(typeof(TextAsset)))) o = ReadFile(path);
+			if (type == null || type == typeof(GameObject)) o = Engine.BuildPrefab(path, null);
+			if (o == null && (type == null || type == typeof(TextAsset))) o = ReadFile(path);
 			if (o == null && (type == null || type == typeof(GameObject))) o = Engine.BuildPrefab(path, Placeholder);
 			if (o == null && (type == typeof(Texture) || type == typeof(AudioClip) || type == typeof(AnimationClip)))
 			{
@@ -113,9 +113,9 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "", "", "", "GUI", "Loading", "HiddenCube", "VisiableCube" };
+		static readonly string[] names = { "Default", "HiddenCube", "VisiableCube" };
 
-		public static int NameToLayer(string layerName) { return layerName == "" ? -1 : Array.IndexOf(names, layerName); }
+		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
+	public enum CameraClearFlags { SolidColor, Nothing }
 
 	public partial class Camera : Behaviour
 	{

@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine's player loop: not part of Unity's API.
-// The entry points that the host program (Player/) uses to play Unity's part:
-// register scenes and prefabs, run frames, set input and the data folder.
+// Stand-in for the Unity engine's player loop (not Unity's API): the host's entry points to register scenes and prefabs, run frames, set input and the data folder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -105,7 +103,7 @@ namespace UnityEngine
 		}
 
 		/// Frames run since Reset.
-		public static int FrameCount { get { return frames; } }
+		internal static int FrameCount { get { return frames; } }
 
 		/// Set by Application.Quit (after OnApplicationQuit); the host then ends.
 		public static bool QuitRequested { get { return quit; } }

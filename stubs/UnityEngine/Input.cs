@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Return, Space, Backspace, Tab }
+	public enum KeyCode { Escape }
 
 	public struct Touch
 	{

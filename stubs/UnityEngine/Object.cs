@@ -17,7 +17,6 @@ namespace UnityEngine
 		static bool Dead(Object o) { return (object)o == null || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return Dead(a) ? Dead(b) : !Dead(b) && (object)a == (object)b; }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !Dead(o); }
 		public override bool Equals(object o) { return (o == null || o is Object) && this == (Object)o; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -30,14 +29,13 @@ namespace UnityEngine
 			g.keep = true;
 		}
 
-		// Components (and GameObjects) of the active scene objects, in an array of the asked type.
+		// Components of the active scene objects, in an array of the asked type.
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject g in Engine.objects)
 			{
 				if (g.destroyed || !g.ActiveInHierarchy) continue;
-				if (type.IsInstanceOfType(g)) found.Add(g);
 				foreach (Component c in g.components)
 					if (type.IsInstanceOfType(c)) found.Add(c);
 			}

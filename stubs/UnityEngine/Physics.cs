@@ -5,17 +5,14 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		public Vector3 origin, direction;
+		internal Vector3 origin, direction;
 
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 	}
 
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -43,10 +40,10 @@ namespace UnityEngine
 				if (near <= far && near < best)
 				{
 					best = near;
-					hit.transform = t; hit.collider = c; hit.point = ray.origin + ray.direction * near; hit.distance = near;
+					hit.transform = t;
 				}
 			}
-			return hit.collider != null;
+			return hit.transform != null;
 		}
 	}
 
