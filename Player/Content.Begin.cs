@@ -11,14 +11,19 @@ public static partial class Content
 		Engine.RegisterScene("Game_Begin", Begin);
 		Engine.RegisterScene("Game_LOGO", () => Obj("SceneManager").AddComponent<SceneManager_LOGO>());
 		Engine.RegisterScene("GUI_Game_LOGO", () => Obj("GUIManager").AddComponent<GUIManager_LOGO>().LogoTime = 2f);
-		Engine.RegisterScene("Menu_Main", () => { Obj("SceneManager").AddComponent<SceneManager_Menu_Main>(); Obj("DEMO"); });
+		// The language panel is here, not in the GUI scene: SceneManager_Menu_Main looks for it in its first Update.
+		Engine.RegisterScene("Menu_Main", () =>
+		{
+			Obj("SceneManager").AddComponent<SceneManager_Menu_Main>();
+			Obj("DEMO");
+			Obj("Btn_Language_Panel").AddComponent<UIBistateInteractivePanel>();
+		});
 		Engine.RegisterScene("GUI_Menu_Main", () =>
 		{
 			Obj("GUIManager").AddComponent<GUIManager_Menu_Main>();
 			Obj("Tex_Play_Main").AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
 			Obj("Tex_Play_Main_Position");
 			Obj("Btn_Sound").AddComponent<UIStateToggleBtn>();
-			Obj("Btn_Language_Panel").AddComponent<UIBistateInteractivePanel>();
 		});
 	}
 

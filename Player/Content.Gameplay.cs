@@ -15,8 +15,8 @@ public static partial class Content
 		Engine.RegisterScene("GUI_Game_Gameplay", () =>
 		{
 			GUIManager_Gameplay gui = Obj("GUIManager").AddComponent<GUIManager_Gameplay>();
-			// The helper: tapped for a hint, its cooldown time and its effect's countdown.
-			GameObject helper = Button("Helper_GamePlay", gui, "hint").gameObject;
+			// The helper (pressed by name: hint), its cooldown time and its effect's countdown.
+			GameObject helper = Obj("Helper_GamePlay");
 			helper.AddComponent<Animation>();
 			Text("Helper_Time", helper);
 			Text("Num_SecCountDown", helper);
@@ -28,17 +28,11 @@ public static partial class Content
 			int max = LevelConfig.getMaxMistakeChances();
 			for (int r = 1; r <= max; r++)
 				Obj("GUI_Block_" + r, chances).AddComponent<GUIBlock>().transform.position = new Vector3(0, 80 * (r - (max - 1)) - 40, 0);
+			// Moved away on a win; Btn_Play wired, as GameplayOnPlaying has a switchPlayAction too.
 			Button("Btn_Play", gui, "switchPlayAction");
-			Button("Btn_BlockIn", gui, "moveSectionForward");
-			Button("Btn_BlockOut", gui, "moveSectionBackward");
-			Button("Btn_Pause_Free", gui, "doPause");
-			Button("Btn_Pause_Paid", gui, "doPause");
-			Button("Btn_Continue", gui, "doContinue");
-			Button("Btn_HowToPlay", gui, "showHowToPlay");
-			Button("Btn_Tutorials", gui, "showTutorials");
-			Button("Btn_IAP", gui, "showIAP");
+			foreach (string name in new[] { "Btn_BlockIn", "Btn_BlockOut", "Btn_Pause_Free", "Btn_Pause_Paid" }) Obj(name);
 			// Play again / go on: below the screen until the level is won or lost.
-			Button("Tex_Play_Gameplay", gui, "changeScene").gameObject.AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
+			Obj("Tex_Play_Gameplay").AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
 			Obj("Tex_Play_Gameplay_Position").transform.position = new Vector3(0, -200, -100);
 			Obj("Guide_UIPanelManager").AddComponent<UIPanelManager>().panels = Panels("Guide");
 			Obj("IAP_PanelManager").AddComponent<UIPanelManager>().panels = Panels("IAP");

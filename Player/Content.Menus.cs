@@ -23,9 +23,8 @@ public static partial class Content
 		Engine.RegisterScene("GUI_Menu_Levels", () =>
 		{
 			GUIManager_Menu_Levels gui = Obj("GUIManager").AddComponent<GUIManager_Menu_Levels>();
-			GameObject list = Obj("ScrollList");
-			list.AddComponent<UIScrollList>();
-			GameObject mover = Obj("Mover", list);
+			Obj("ScrollList").AddComponent<UIScrollList>();
+			GameObject mover = Obj("Mover");
 			GameObject page = null;
 			for (int n = 1; n <= 40; n++)
 			{
@@ -62,8 +61,8 @@ public static partial class Content
 		});
 		Engine.RegisterScene("GUI_Game_Collection", () =>
 		{
-			GUIManager_Collection gui = Obj("GUIManager").AddComponent<GUIManager_Collection>();
-			Button("Btn_Back", gui, "changeSceneBack");
+			Obj("GUIManager").AddComponent<GUIManager_Collection>();
+			Obj("Btn_Back");
 			Obj("Tex_Play_Gameplay");
 			Obj("Tex_Play_Gameplay_Position");
 		});

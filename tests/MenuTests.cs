@@ -16,6 +16,33 @@ public class MenuTests
 		return new Game().Run("wait 4", "press changeSceneToMenuModes", "wait 1", "press selectEasyMode", "wait 1");
 	}
 
+	// Main menu: a completed level's topic turns on DEMO; the play text moves to its place; a language is saved and its play text
+	// comes from its folder, traditional Chinese opening the language panel on the next start; mute is kept after a restart; Escape quits.
+	[Fact]
+	public void MainMenuShowsATopicKeepsLanguageAndMuteAndQuits()
+	{
+		Game game = new Game().Run("wait 4");
+		RecordManager.Instance.writeLevelScore(44, 2);
+		game.Run("press changeSceneToMenuModes", "wait 1", "press changeSceneToMenuMain", "wait 2");
+		GameObject topic = GameObject.Find("T_044"), play = GameObject.Find("Tex_Play_Main");
+		Assert.Equal(GameObject.Find("DEMO").transform.position, topic.transform.position);
+		Assert.NotNull(topic.GetComponent<SelfRotation>());
+		Assert.Equal(GameObject.Find("Tex_Play_Main_Position").transform.position, play.transform.position);
+		game.Run("press setLanguagePortuguese");
+		Assert.Same(Resources.Load("Localization/Portuguese/Tex_Play", typeof(Texture)), play.renderer.material.mainTexture);
+		game.Run("press setLanguageChinese_Trandition", "press switchMusicMute");
+		Assert.Equal(0, AudioListener.volume);
+
+		game = new Game(game.Folder).Run("wait 4");
+		Assert.True(game.Printed("reveal: Btn_Language_Panel"));
+		Assert.Equal(0, AudioListener.volume);
+		Assert.Equal(1, GameObject.Find("Btn_Sound").GetComponent<UIStateToggleBtn>().State);
+		game.Run("press switchMusicMute");
+		Assert.Equal(1, AudioListener.volume);
+		game.Run("key Escape");
+		Assert.True(Engine.QuitRequested);
+	}
+
 	[Fact]
 	public void ModesMenuChoosesOnlyOpenModesUnderMenuMusic()
 	{
