@@ -99,6 +99,7 @@ public static class Host
 				Vector3 screen = Camera.main.WorldToScreenPoint(cube.transform.position + d * 0.45f);
 				if (Physics.Raycast(Camera.main.ScreenPointToRay(screen), out hit) && hit.transform == cube.transform) { Tap(screen); return; }
 			}
+			Engine.Print("the cube at " + position.x + " " + position.y + " " + position.z + " is hidden: the tap reaches the cube in front");
 			Tap(Camera.main.WorldToScreenPoint(cube.transform.position));
 			return;
 		}
