@@ -59,23 +59,18 @@ public static class Host
 	// The EZ GUI button wired to the method (pressed only while its collider is on), else the first active behaviour having it.
 	static void Press(string method)
 	{
-		Action press = null;
+		bool pressed = false;
 		foreach (UIButton button in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
 		{
 			if (button.methodToInvoke != method) continue;
 			if (!button.collider.enabled) { Engine.Print(button.name + " is locked"); return; }
-			press = button.Press;
+			button.Press();
+			pressed = true;
 			break;
 		}
 		foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
-			for (Type t = behaviour.GetType(); press == null && behaviour.enabled && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null) press = () => m.Invoke(behaviour, null);
-			}
-		if (press == null) { Engine.Print("nothing has " + method); return; }
-		try { press(); }
-		catch (TargetInvocationException e) { Engine.Print("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+			if (!pressed && behaviour.enabled) pressed = Engine.Invoke(behaviour, method);
+		if (!pressed) { Engine.Print("nothing has " + method); return; }
 		Engine.Frame();
 	}
 

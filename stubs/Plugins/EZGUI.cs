@@ -1,6 +1,4 @@
 // Stands in for the EZ GUI plug-in (Above and Beyond Software): the GUI controls the game's scripts touch, without drawing.
-using System;
-using System.Reflection;
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
@@ -11,15 +9,7 @@ public class UIButton : MonoBehaviour
 	// A tap on the button: calls the wired method by name, private ones too.
 	public void Press()
 	{
-		for (Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType)
-		{
-			MethodInfo m = t.GetMethod(methodToInvoke, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (m != null)
-			{
-				m.Invoke(scriptWithMethodToInvoke, null);
-				return;
-			}
-		}
+		Engine.Invoke(scriptWithMethodToInvoke, methodToInvoke);
 	}
 }
 

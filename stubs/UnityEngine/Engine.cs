@@ -208,8 +208,24 @@ namespace UnityEngine
 				if (b.started && b.Live) Call(b, method);
 		}
 
-		// Calls the parameterless method of that name (private ones too, from base classes too); an exception is printed.
+		/// Calls the parameterless method of that name on `target`, as Unity's messages and EZ GUI's buttons do
+		/// (private ones too, from base classes too; an exception is printed). False when it has no such method.
+		public static bool Invoke(Object target, string name)
+		{
+			if (Method(target, name) == null) return false;
+			Call(target, name);
+			return true;
+		}
+
 		internal static object Call(Object target, string name)
+		{
+			MethodInfo m = Method(target, name);
+			if (m == null) return null;
+			try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); }
+			catch (Exception e) { Report(e); return null; }
+		}
+
+		static MethodInfo Method(Object target, string name)
 		{
 			Type type = target.GetType();
 			string key = type.FullName + ":" + name;
@@ -220,9 +236,7 @@ namespace UnityEngine
 					m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				methods[key] = m;
 			}
-			if (m == null) return null;
-			try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); }
-			catch (Exception e) { Report(e); return null; }
+			return m;
 		}
 
 		internal static void Report(Exception e)
