@@ -5,6 +5,10 @@ using UnityEngine;
 
 public class Game
 {
+	/// Knocks the seven cubes of normal level 1 (T_041) that are not in its answer, front to back.
+	public static readonly string[] KnockNormalLevelOne = { "press switchPlayAction",
+		"tapcube 2 1 1", "tapcube 1 1 1", "tapcube 2 1 0", "tapcube 2 0 1", "tapcube 1 1 0", "tapcube 1 0 1", "tapcube 0 1 1" };
+
 	public string Folder;
 	public List<string> Lines = new List<string>();
 

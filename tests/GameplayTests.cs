@@ -153,8 +153,7 @@ public class GameplayTests
 	[Fact]
 	public void JudgeLosesBeforeItWins()
 	{
-		Game game = NormalLevelOne().Run("press switchPlayAction",
-			"tapcube 2 1 1", "tapcube 1 1 1", "tapcube 2 1 0", "tapcube 2 0 1", "tapcube 1 1 0", "tapcube 1 0 1", "tapcube 0 1 1");
+		Game game = NormalLevelOne().Run(Game.KnockNormalLevelOne);
 		Assert.Equal(0, Playing().RemainingFillingCubes);
 		Playing().RemainingMistakeChances = -1;
 		game.Run("wait 1");

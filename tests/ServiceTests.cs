@@ -10,8 +10,7 @@ public class ServiceTests
 	// Normal level 1 (T_041) won without a mistake, from the main menu.
 	static Game WinNormalLevelOne(Game game)
 	{
-		return game.Run("press selectNormalMode", "wait 1", "press PickLevel_01", "wait 3", "press switchPlayAction",
-			"tapcube 2 1 1", "tapcube 1 1 1", "tapcube 2 1 0", "tapcube 2 0 1", "tapcube 1 1 0", "tapcube 1 0 1", "tapcube 0 1 1", "wait 5");
+		return game.Run("press selectNormalMode", "wait 1", "press PickLevel_01", "wait 3").Run(Game.KnockNormalLevelOne).Run("wait 5");
 	}
 
 	static bool AdShown()
