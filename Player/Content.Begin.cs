@@ -21,7 +21,10 @@ public static partial class Content
 		Engine.RegisterScene("GUI_Menu_Main", () =>
 		{
 			Obj("GUIManager").AddComponent<GUIManager_Menu_Main>();
-			Obj("Tex_Play_Main").AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
+			// The play picture takes the saved language's texture on start.
+			GameObject play = Obj("Tex_Play_Main");
+			play.AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
+			play.AddComponent<AsLocalization>().fileName = "Tex_Play";
 			Obj("Tex_Play_Main_Position");
 			Obj("Btn_Sound").AddComponent<UIStateToggleBtn>();
 		});

@@ -30,7 +30,10 @@ public static partial class Content
 				Obj("GUI_Block_" + r, chances).AddComponent<GUIBlock>().transform.position = new Vector3(0, 80 * (r - (max - 1)) - 40, 0);
 			// Moved away on a win; Btn_Play wired, as GameplayOnPlaying has a switchPlayAction too.
 			Button("Btn_Play", gui, "switchPlayAction");
-			foreach (string name in new[] { "Btn_BlockIn", "Btn_BlockOut", "Btn_Pause_Free", "Btn_Pause_Paid" }) Obj(name);
+			foreach (string name in new[] { "Btn_BlockIn", "Btn_BlockOut" }) Obj(name);
+			// The pause button of each build: VersionControl leaves the one the build and the purchase call for.
+			Obj("Btn_Pause_Free").AddComponent<VersionControl>().suitableVersion = BuildingVesrion.Free;
+			Obj("Btn_Pause_Paid").AddComponent<VersionControl>().suitableVersion = BuildingVesrion.Full;
 			// Play again / go on: below the screen until the level is won or lost.
 			Obj("Tex_Play_Gameplay").AddComponent<Renderer>().transform.position = new Vector3(0, -1000, 0);
 			Obj("Tex_Play_Gameplay_Position").transform.position = new Vector3(0, -200, -100);

@@ -56,7 +56,8 @@ public static class Host
 		for (int i = (int)Math.Round(seconds * 30); i > 0 && !Engine.QuitRequested; i--) Engine.Frame();
 	}
 
-	// The EZ GUI button wired to the method (pressed only while its collider is on), else the first active behaviour having it.
+	// The EZ GUI button wired to the method (pressed only while its collider is on), else the first active behaviour
+	// of the loaded scenes having it: never one kept across scene loads (the managers of Game_Begin), which no screen offers.
 	static void Press(string method)
 	{
 		bool pressed = false;
@@ -69,7 +70,7 @@ public static class Host
 			break;
 		}
 		foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
-			if (!pressed && behaviour.enabled) pressed = Engine.Invoke(behaviour, method);
+			if (!pressed && behaviour.enabled && !Engine.Kept(behaviour.gameObject)) pressed = Engine.Invoke(behaviour, method);
 		if (!pressed) { Engine.Print("nothing has " + method); return; }
 		Engine.Frame();
 	}

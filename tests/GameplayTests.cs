@@ -50,6 +50,8 @@ public class GameplayTests
 
 		game.Run("tapcube 1 1 0", "tapcube 1 0 1", "wait 5");
 		Assert.Equal(LEVEL_STATE.WIN, Level());
+		Assert.Equal(496, GameObject.Find("Btn_Pause_Free").transform.position.z);
+		Assert.Null(GameObject.Find("Btn_Pause_Paid"));
 		Assert.Equal(2, game.Lines.FindAll(l => l.Contains("sound: soundEffectWhenGettingStarsOnGameplayIsWin")).Count);
 		Assert.Equal(2, RecordManager.Instance.readLevelScore(41));
 		Assert.True(RecordManager.Instance.isLevelEverPlayed(41));

@@ -35,6 +35,10 @@ public class MenuTests
 
 		game = new Game(game.Folder).Run("wait 4");
 		Assert.True(game.Printed("reveal: Btn_Language_Panel"));
+		Assert.Same(Resources.Load("Localization/Chinese_Trandition/Tex_Play", typeof(Texture)), GameObject.Find("Tex_Play_Main").renderer.material.mainTexture);
+		game.Run("press openIAPs");
+		Assert.True(game.Printed("nothing has openIAPs"));
+		Assert.False(RecordManager.Instance.hasIAP(4));
 		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal(1, GameObject.Find("Btn_Sound").GetComponent<UIStateToggleBtn>().State);
 		game.Run("press switchMusicMute");
@@ -179,8 +183,11 @@ public class MenuTests
 		Assert.Null(GameObject.Find("Bullet(Clone)"));
 		game.Run("press invokeTai", "press invokePJ", "press invokeTeng", "press invokeFreya", "press invokeLash", "press invokeZero", "press invokeSophia");
 		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
-		game.Run("press completeEasyMode");
+		game.Run("press completeEasyMode", "press openIAPs", "press enableAllLevel");
 		Assert.Equal(120, RecordManager.Instance.getCurrentScore());
+		Assert.False(RecordManager.Instance.hasIAP(4));
+		Assert.True(game.Printed("nothing has enableAllLevel"));
+		Assert.False(RecordManager.Instance.isAllLevelOpen());
 		game.Run("press clearLevelScores", "key Escape", "wait 1");
 		Assert.Equal(0, RecordManager.Instance.getCurrentScore());
 		Assert.Equal(GAME_STATE.MENU_MAIN, GameManager.Instance.CurrentState);

@@ -116,6 +116,9 @@ namespace UnityEngine
 			quit = true;
 		}
 
+		/// Whether the object stays across scene loads (its root was given to DontDestroyOnLoad).
+		public static bool Kept(GameObject g) { return g.transform.root.gameObject.keep; }
+
 		/// Seeds UnityEngine.Random.
 		public static void Seed(int seed) { Random.SetSeed(seed); }
 
