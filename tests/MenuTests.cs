@@ -61,15 +61,15 @@ public class MenuTests
 		Assert.Single(game.Lines.FindAll(l => l.StartsWith("music:")));
 	}
 
-	// Easy is open; normal after easy level 40, hard after normal 40, time and perfect at 240 stars (the count shown while locked),
-	// the lottery with all levels open; a mode opened since the last visit shows its lock, replaced half a second later.
+	// Easy and the lottery (its levels have their own rule) are open; normal after easy level 40, hard after normal 40, time and perfect
+	// at 240 stars (the count shown while locked); a mode opened since the last visit shows its lock, replaced half a second later.
 	[Fact]
 	public void ModesOpenByTheirRules()
 	{
 		Game game = new Game().Run("wait 4");
 		RecordManager.Instance.writeLevelScore(1, 3);
 		game.Run("press changeSceneToMenuModes", "wait 1");
-		Assert.Equal(new[] { true, false, false, false, false, false }, OpenModes());
+		Assert.Equal(new[] { true, false, false, false, false, true }, OpenModes());
 		Assert.Equal("3", GameObject.Find("Obj_StarNumber").GetComponent<TextMesh>().text);
 		game.Run("press changeSceneToMenuMain", "wait 1");
 		RecordManager.Instance.writeLevelEverPlayed(40);
@@ -80,7 +80,7 @@ public class MenuTests
 		game.Run("wait 0.5");
 		Assert.Null(GameObject.Find("Btn_Mo_Normal_Lock(Clone)"));
 		Assert.NotNull(GameObject.Find("Vfx_ModeOpen(Clone)"));
-		Assert.Equal(new[] { true, true, false, true, true, false }, OpenModes());
+		Assert.Equal(new[] { true, true, false, true, true, true }, OpenModes());
 		RecordManager.Instance.enableAllLevel();
 		game.Run("press changeSceneToMenuMain", "wait 1", "press changeSceneToMenuModes", "wait 1.5");
 		Assert.Equal(new[] { true, true, true, true, true, true }, OpenModes());
@@ -128,19 +128,25 @@ public class MenuTests
 		Assert.NotNull(GameObject.Find("Vfx_LevelOpen(Clone)"));
 	}
 
-	// Lottery: a pick draws a type and shows its machine; its lever spins it and starts the level under that type's rules.
+	// Lottery, chosen from the modes menu: level 1 opens at 240 stars; a pick draws a type and shows its machine;
+	// its lever spins it and starts the level under that type's rules.
 	[Fact]
 	public void LotteryStartsTheLevelUnderTheDrawnRules()
 	{
-		Game game = new Game().Run("wait 4");
-		RecordManager.Instance.enableAllLevel();
-		game.Run("press changeSceneToMenuModes", "wait 1", "press selectLotteryMode", "wait 1", "press PickLevel_02", "wait 0.5");
+		Game game = new Game().Run("wait 4", "press changeSceneToMenuModes", "wait 1", "press selectLotteryMode", "wait 1", "press PickLevel_01");
+		Assert.True(game.Printed("playtomic: CustomMetric Slot Modes"));
+		Assert.True(game.Printed("Btn_Level_01 is locked"));
+		game.Run("press changeSceneToMenuModes", "wait 1", "press changeSceneToMenuMain", "wait 1", "press changeSceneToCredits", "wait 1",
+			"press completeEasyMode", "press completeNormalMode", "key Escape", "wait 1", "press changeSceneToMenuModes", "wait 1",
+			"press selectLotteryMode", "wait 1", "press PickLevel_01", "wait 0.5");
+		Assert.Equal(240, RecordManager.Instance.getCurrentScore());
 		LOTTERY_TYPE type = LevelInfo.Lottery;
 		Assert.NotNull(GameObject.Find(type == LOTTERY_TYPE.TIME_LIMITED ? "Lottery_Time" : type == LOTTERY_TYPE.PERFECT ? "Lottery_Perfect" : "Lottery_TimePerfect"));
 		game.Run("tap 480 120", "wait 4");
 		Assert.True(game.Printed("sound: soundEffectWhenSlotWork"));
 		Assert.True(game.Printed("sound: soundEffectWhenSlotComplete"));
 		Assert.Equal(GAME_STATE.GAMEPLAY, GameManager.Instance.CurrentState);
+		Assert.Equal(GAME_MODE.LOTTERY, LevelInfo.Mode);
 		Assert.Equal(type == LOTTERY_TYPE.TIME_LIMITED ? 3 : 0, LotteryConfig.getMaxMistakeChances());
 		Assert.Equal(type == LOTTERY_TYPE.PERFECT ? LevelConfig.getMaxGameTime() : 3600f, LotteryConfig.getMaxGameTime());
 	}

@@ -96,7 +96,6 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 		}
 
 		isPerfectOpen = currentModeOpenStatus;
-		setupIcon(GAME_MODE.LOTTERY);
 		#endregion
 
 		return true;
