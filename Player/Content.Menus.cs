@@ -92,13 +92,9 @@ public static partial class Content
 		Engine.RegisterScene("Game_Credits", () =>
 		{
 			Obj("SceneManager").AddComponent<SceneManager_Credits>();
-			SecretEffect_One_Credits bullet = Obj("SecretEffect_One").AddComponent<SecretEffect_One_Credits>();
-			bullet.bullets = new[] { Resources.Load("Prefab/Credits/Bullet", typeof(GameObject)) as GameObject };
-			bullet.originPosition = new Vector3(-500, -250, -50);
-			bullet.originSpeed = new Vector3(400, 700, 0);
-			bullet.g = new Vector3(0, -600, 0);
-			bullet.effectTime = 2.5f;
-			Obj("SecretEffect_Two").AddComponent<SecretEffect_Two_Credits>();
+			// The first secret's bullet flies from the lower left to the right, the second's mirrored, from the lower right to the left.
+			Secret(Obj("SecretEffect_One").AddComponent<SecretEffect_One_Credits>(), 1);
+			Secret(Obj("SecretEffect_Two").AddComponent<SecretEffect_Two_Credits>(), -1);
 		});
 		Engine.RegisterScene("GUI_Game_Credits", () =>
 		{
@@ -113,6 +109,16 @@ public static partial class Content
 				Clip(animation, name + "_Press", 1.5f);
 			}
 		});
+	}
+
+	// A secret's flight, towards the right (side 1) or the left (side -1).
+	static void Secret(SecretEffect_Credits effect, float side)
+	{
+		effect.bullets = new[] { Resources.Load("Prefab/Credits/Bullet", typeof(GameObject)) as GameObject };
+		effect.originPosition = new Vector3(-500 * side, -250, -50);
+		effect.originSpeed = new Vector3(400 * side, 700, 0);
+		effect.g = new Vector3(0, -600, 0);
+		effect.effectTime = 2.5f;
 	}
 
 	// Adds a clip of `length` seconds named `name`, as the animation's clip.

@@ -176,8 +176,18 @@ public class MenuTests
 		Assert.Single(game.Lines.FindAll(l => l == "music: musicOnCollection"));
 	}
 
-	// Credits: a tapped credit stays locked until back to its default clip; A to G in order (only) fires the bullet;
-	// the title says Free; a cheat changes the records; credits music.
+	// Where the one flying bullet is, then a tenth of a second later.
+	static float[] BulletFlight(Game game)
+	{
+		Transform bullet = GameObject.Find("Bullet(Clone)").transform;
+		float from = bullet.position.x;
+		game.Run("wait 0.1");
+		return new[] { from, bullet.position.x };
+	}
+
+	// Credits: a tapped credit stays locked until back to its default clip; A to G in order (only) fires the first secret's bullet
+	// from the left to the right, G to A the second's from the right to the left, gone when its time is over; the title says Free;
+	// a cheat changes the records, the empty openIAPs buys nothing and no manager is reached; credits music.
 	[Fact]
 	public void CreditsSecretTitleAndCheats()
 	{
@@ -188,7 +198,14 @@ public class MenuTests
 		game.Run("press invokePJ", "press invokeTeng", "press invokeLash", "press invokeFreya", "press invokeZero", "press invokeSophia", "wait 2");
 		Assert.Null(GameObject.Find("Bullet(Clone)"));
 		game.Run("press invokeTai", "press invokePJ", "press invokeTeng", "press invokeFreya", "press invokeLash", "press invokeZero", "press invokeSophia");
-		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+		float[] x = BulletFlight(game);
+		Assert.True(x[0] < 0 && x[1] > x[0]);
+		// G, tapped last, begins G to A.
+		game.Run("wait 3", "press invokeZero", "press invokeLash", "press invokeFreya", "press invokeTeng", "press invokePJ", "press invokeTai");
+		x = BulletFlight(game);
+		Assert.True(x[0] > 0 && x[1] < x[0]);
+		game.Run("wait 3");
+		Assert.Null(GameObject.Find("Bullet(Clone)"));
 		game.Run("press completeEasyMode", "press openIAPs", "press enableAllLevel");
 		Assert.Equal(120, RecordManager.Instance.getCurrentScore());
 		Assert.False(RecordManager.Instance.hasIAP(4));

@@ -2,7 +2,11 @@ using System;
 
 using UnityEngine;
 
-public class SecretEffect_One_Credits : MonoBehaviour {
+public class SecretEffect_One_Credits : SecretEffect_Credits {
+}
+
+// A secret's flight: a bullet from originPosition at originSpeed, falling by g, gone after effectTime.
+public class SecretEffect_Credits : MonoBehaviour {
 
 	public Vector3 originPosition;
 	public Vector3 originSpeed;

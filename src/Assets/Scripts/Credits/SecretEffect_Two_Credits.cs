@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public class SecretEffect_Two_Credits : MonoBehaviour {
-	public void go() {
-	}
-
-	void Start () {	
-	}
-	
-	void Update () {	
-	}
+// The second secret flies the first one's flight from its own values, mirrored.
+public class SecretEffect_Two_Credits : SecretEffect_Credits {
 }
