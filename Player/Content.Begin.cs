@@ -37,7 +37,8 @@ public static partial class Content
 		Obj("AudioManager").AddComponent<AudioManager>();
 		GameObject ad = Obj("AdManager");
 		ad.AddComponent<AdManager>();
-		Art("Banner", ad);
+		// The game's own banner, shown when no ad is received: GUI art, far from the cubes as the buttons are.
+		Art("Banner", ad).transform.position = new Vector3(0, 0, -5000);
 		Obj("RecordManager").AddComponent<RecordManager>();
 		GameObject loading = Obj("LoadingManager");
 		loading.AddComponent<LoadingManager>();

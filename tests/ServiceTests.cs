@@ -13,9 +13,12 @@ public class ServiceTests
 		return game.Run("press selectNormalMode", "wait 1", "press PickLevel_01", "wait 3").Run(Game.KnockNormalLevelOne).Run("wait 5");
 	}
 
+	// Whether the ad is on: the banner requested (and, with no ad received, the game's own Banner on).
 	static bool AdShown()
 	{
-		return (bool)typeof(AdManager).GetField("isShow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdManager.Instance);
+		bool shown = (bool)typeof(AdManager).GetField("isShow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdManager.Instance);
+		Assert.Equal(shown, GameObject.Find("Banner").renderer.enabled);
+		return shown;
 	}
 
 	[Fact]
@@ -45,12 +48,13 @@ public class ServiceTests
 		Assert.True(game.Printed("alert: Purchase completed | Congratulations! You can play Oh! Cube full version now! | OK"));
 		Assert.True(RecordManager.Instance.hasIAP(4));
 		Assert.Equal(GAME_STATE.MENU_MAIN, GameManager.Instance.CurrentState);
-		game.Run("press changeSceneToMenuModes", "wait 1");
+		game.Run("press changeSceneToMenuModes", "wait 1", "press selectEasyMode", "wait 1");
 		Assert.False(AdShown());
 
-		new Game(game.Folder).Run("wait 4", "press changeSceneToMenuModes", "wait 1");
+		game = new Game(game.Folder).Run("wait 4", "press changeSceneToMenuModes", "wait 1");
 		Assert.True(RecordManager.Instance.hasIAP(4));
 		Assert.False(AdShown());
+		Assert.False(game.Printed("ad: show"));
 	}
 
 	[Fact]
@@ -124,7 +128,11 @@ public class ServiceTests
 		Assert.False(AdShown());
 		game.Run("press changeSceneToMenuModes", "wait 1");
 		Assert.True(AdShown());
-		game.Run("press changeSceneToMenuMain", "wait 1", "press changeSceneToCredits", "wait 2");
+		Assert.True(game.Printed("ad: show FREE_BANNER_AD_UNIT_ID, no ad received"));
+		game.Run("press changeSceneToMenuMain", "wait 1");
+		Assert.False(AdShown());
+		Assert.True(game.Printed("ad: hide FREE_BANNER_AD_UNIT_ID"));
+		game.Run("press changeSceneToCredits", "wait 2");
 		Assert.Equal(GAME_STATE.CREDITS, GameManager.Instance.CurrentState);
 		Assert.False(AdShown());
 		game.Run("key Escape", "wait 2", "press changeSceneToMenuCollections", "wait 1");
@@ -140,6 +148,5 @@ public class ServiceTests
 		game.Run("press changeSceneBack", "wait 2");
 		Assert.Equal(GAME_STATE.MENU_LEVELS, GameManager.Instance.CurrentState);
 		Assert.True(AdShown());
-		Assert.False(GameObject.Find("Banner").renderer.enabled);
 	}
 }

@@ -34,6 +34,7 @@ public class AdManager : MonoBehaviour
 
  
     private bool isShow   = false;
+    private AdBanner banner;
     
     private static AdManager instance;
     
@@ -97,6 +98,7 @@ public class AdManager : MonoBehaviour
                     break;
             }
 
+            banner = new AdBanner( BannerAdUnitID, this );
             showSelfBanner( false);
         }
     #endregion
@@ -131,6 +133,7 @@ public class AdManager : MonoBehaviour
         if ( !isShow )
         {
             isShow = true; 
+            banner.Show();
         }
          
     }
@@ -144,6 +147,7 @@ public class AdManager : MonoBehaviour
         {
             showSelfBanner( false );
             isShow = false;
+            banner.Hide();
         }   
     }
 

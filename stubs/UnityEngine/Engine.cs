@@ -211,32 +211,36 @@ namespace UnityEngine
 				if (b.started && b.Live) Call(b, method);
 		}
 
-		/// Calls the parameterless method of that name on `target`, as Unity's messages and EZ GUI's buttons do
+		/// Calls the method of that name taking `args` on `target`, as Unity's messages, EZ GUI's buttons and a plug-in's answers do
 		/// (private ones too, from base classes too; an exception is printed). False when it has no such method.
-		public static bool Invoke(Object target, string name)
+		public static bool Invoke(Object target, string name, params object[] args)
 		{
-			if (Method(target, name) == null) return false;
-			Call(target, name);
-			return true;
+			MethodInfo m = Method(target, name, Array.ConvertAll(args, a => a.GetType()));
+			if (m != null) Run(target, m, args);
+			return m != null;
 		}
 
 		internal static object Call(Object target, string name)
 		{
-			MethodInfo m = Method(target, name);
-			if (m == null) return null;
-			try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); }
+			MethodInfo m = Method(target, name, Type.EmptyTypes);
+			return m == null ? null : Run(target, m, null);
+		}
+
+		static object Run(Object target, MethodInfo m, object[] args)
+		{
+			try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
 			catch (Exception e) { Report(e); return null; }
 		}
 
-		static MethodInfo Method(Object target, string name)
+		static MethodInfo Method(Object target, string name, Type[] types)
 		{
 			Type type = target.GetType();
-			string key = type.FullName + ":" + name;
+			string key = type.FullName + ":" + name + "(" + string.Join<Type>(",", types) + ")";
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m))
 			{
 				for (Type t = type; t != null && m == null; t = t.BaseType)
-					m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+					m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
 				methods[key] = m;
 			}
 			return m;
