@@ -235,7 +235,7 @@ namespace UnityEngine
 		static MethodInfo Method(Object target, string name, Type[] types)
 		{
 			Type type = target.GetType();
-			string key = type.FullName + ":" + name + "(" + string.Join<Type>(",", types) + ")";
+			string key = type.FullName + ":" + name + (types.Length == 0 ? "" : "(" + string.Join<Type>(",", types) + ")");
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m))
 			{
