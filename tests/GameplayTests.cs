@@ -48,7 +48,12 @@ public class GameplayTests
 		Assert.Equal(2, play.RemainingMistakeChances);
 		Assert.NotNull(GameObject.Find("GUI_B_02"));
 
-		game.Run("tapcube 1 1 0", "tapcube 1 0 1", "wait 5");
+		// Zoomed out, the win's camera comes down to its place over the rotating time, and no further.
+		game.Run("pinch 900 100");
+		float zoomedY = Camera.main.transform.position.y, placeY = CameraUtility.getCameraObjectPosition(new int[] { 0, 0, 0 }, new int[] { 2, 1, 1 }).y;
+		game.Run("tapcube 1 1 0", "tapcube 1 0 1", "wait 1");
+		Assert.InRange(Camera.main.transform.position.y, placeY + 0.01f, zoomedY - 0.01f);
+		game.Run("wait 4");
 		Assert.Equal(LEVEL_STATE.WIN, Level());
 		Assert.Equal(496, GameObject.Find("Btn_Pause_Free").transform.position.z);
 		Assert.Null(GameObject.Find("Btn_Pause_Paid"));

@@ -20,8 +20,13 @@ public class TutorialTests
 		game.Run("tap 480 320", "wait 0.5",
 			"press switchPlayAction", "wait 2", "tapcube -1 0 0", "tapcube -1 0 1", "wait 1",
 			"press switchPlayAction", "wait 2", "tapcube 1 0 0", "tapcube 0 0 1", "tapcube 1 0 1", "wait 1",
-			"press switchPlayAction", "wait 2", "tapcube 0 0 0", "wait 1",
-			"tap 480 320", "wait 3", "tap 480 320", "wait 2");
+			"press switchPlayAction", "wait 2");
+		GameObject sign = new GameObject("Sign");
+		sign.AddComponent<BoxCollider>();
+		sign.transform.position = new Vector3(2, 0, 0);
+		Vector3 at = Camera.main.WorldToScreenPoint(sign.transform.position);
+		game.Run("tap " + (int)at.x + " " + (int)at.y, "tapcube 0 0 0", "wait 1", "tap 480 320", "wait 3", "tap 480 320", "wait 2");
+		Assert.False(game.Printed("error:"));
 		Assert.Equal(3, RecordManager.Instance.readLevelScore(1));
 		Assert.True(RecordManager.Instance.isLevelEverPlayed(1));
 		Assert.Equal(GAME_STATE.GAMEPLAY, GameManager.Instance.CurrentState);
@@ -80,6 +85,7 @@ public class TutorialRulesTests
 		GameObject dialog = a.GetComponent<TutorialDialog>().ElementDialog, gameplay = a.GetComponent<TutorialScript>().ElementGameplay;
 		TutorialPage.preload(a, b);
 		b.load();
+		b.open();
 		a.final();
 		Assert.Same(dialog, b.GetComponent<TutorialDialog>().ElementDialog);
 		Assert.Same(gameplay, b.GetComponent<TutorialScript>().ElementGameplay);
@@ -88,6 +94,23 @@ public class TutorialRulesTests
 		Assert.NotNull(GameObject.Find("Text B(Clone)"));
 		Assert.Null(GameObject.Find("Old(Clone)"));
 		Assert.NotNull(GameObject.Find("New(Clone)"));
+	}
+
+	[Fact]
+	public void TheLastPageFinishesTheTutorial()
+	{
+		Game game = new Game().Run("wait 4");
+		TutorialPlayer player = new GameObject("TutorialPlayer").AddComponent<TutorialPlayer>();
+		Engine.Frame();
+		TutorialPage last = Page("A", "Old");
+		last.howPageChange = pageChangedEvent.GameplayDriven;
+		player.setPageOne(last);
+		last.setNeedChangePage(true);
+		game.Run("wait 0.1");
+		Assert.Null(player.CurrentPage);
+		Assert.Null(GameObject.Find("Text A(Clone)"));
+		Assert.Null(GameObject.Find("Old(Clone)"));
+		Assert.False(game.Printed("error:"));
 	}
 
 	[Fact]

@@ -65,7 +65,7 @@ public class GUIGameTime : MonoBehaviour {
             return true;
         }
         else if( LevelInfo.Mode == GAME_MODE.LOTTERY && 
-                 LevelInfo.Lottery == LOTTERY_TYPE.TIMEPERFECT || LevelInfo.Lottery == LOTTERY_TYPE.TIME_LIMITED ){
+                 ( LevelInfo.Lottery == LOTTERY_TYPE.TIMEPERFECT || LevelInfo.Lottery == LOTTERY_TYPE.TIME_LIMITED ) ){
             return true;
         }
         return false;

@@ -43,7 +43,7 @@ public class CompleteTutorial : MonoBehaviour {
 					               typeof(GameObject)) as GameObject;
 				
 				// These stuff will be found at "YesButtonClicked()" method of "SceneManger_Itemselect.cs".
-				name = prefabItem.name; 
+				string name = prefabItem.name; 
 				prefabItem = Instantiate(prefabItem) as GameObject;
 				prefabItem.name = name;
 				

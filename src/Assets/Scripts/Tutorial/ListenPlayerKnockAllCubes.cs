@@ -69,8 +69,8 @@ public class ListenPlayerKnockAllCubes : MonoBehaviour {
 					
 					if (Physics.Raycast(ray, out hit)){
 						if(PLAY_ACTION.HIT == SceneManager_Tutorials.Instance.CurrentAction()){
-							string cubeId = hit.transform.gameObject.GetComponent<CubeTag>().id;
-							if("1" == cubeId){
+							CubeTag ctag = hit.transform.gameObject.GetComponent<CubeTag>();
+							if(ctag != null && "1" == ctag.id){
 								knock(hit.transform);
 								count ++;
 

@@ -137,7 +137,7 @@ public class TutorialDialog : TutorialElement {
 
 	// open Method, for ITutorial.
 	public override void open() {
-		if ((null != ElementDialog) && (null != ElementDialog.animation)) {
+		if ((null != ElementDialog) && (null != ElementDialog.animation) && (null != ElementAnimation)) {
 			ElementDialog.animation.enabled = true;
 			ElementDialog.animation.CrossFade(ElementAnimation.name, fadeTime);
 		}

@@ -109,7 +109,7 @@ public class TutorialItem : TutorialElement {
 
 	// open Method, for ITutorial.
 	public override void open() {
-		if ((null != ElementItem) && (null != ElementItem.animation)) {			
+		if ((null != ElementItem) && (null != ElementItem.animation) && (null != ElementAnimation)) {			
 			ElementItem.animation.enabled = true;
 			ElementItem.animation.CrossFade(ElementAnimation.name, fadeTime);
 		}

@@ -149,8 +149,8 @@ public class TutorialPage : MonoBehaviour,ITutorial {
 		
 		foreach(TutorialElement e in es){
 			setElement(e.identifier,e);
-			DoLoad.Add(e.identifier,true);
-			DoFinal.Add(e.identifier,true);
+			DoLoad[e.identifier] = true;
+			DoFinal[e.identifier] = true;
 		}		
 	}
 

@@ -57,7 +57,7 @@ public class TutorialPlayer : MonoBehaviour{
 	}
 	
 	void Update () {
-		if(Instance.CurrentPage.needChangePage()){
+		if(null != Instance.CurrentPage && Instance.CurrentPage.needChangePage()){
 			Instance.changePage();
 		}
 	}
@@ -66,11 +66,15 @@ public class TutorialPlayer : MonoBehaviour{
 		TutorialPage current = Instance.CurrentPage;
 		TutorialPage next = Instance.CurrentPage.nextPage;
 
-		TutorialPage.preload(current,next);
+		if(null != next){
+			TutorialPage.preload(current,next);
+		}
 
 		Instance.closePage(current);
-		Instance.loadPage(next);
-		Instance.openPage(next);
+		if(null != next){ // no next page: the tutorial finishes.
+			Instance.loadPage(next);
+			Instance.openPage(next);
+		}
 		Instance.finalPage(current);
 
 		Instance.CurrentPage = next;

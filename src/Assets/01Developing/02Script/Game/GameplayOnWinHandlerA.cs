@@ -49,7 +49,7 @@ public class GameplayOnWinHandlerA : MonoBehaviour
 			
 			// Setup Height
 			Vector3 a			= Camera.mainCamera.transform.position;
-			a.y					+= deltaY;
+			a.y					+= deltaY * Time.deltaTime;
 			Camera.mainCamera.transform.position	= a;
 			
 			// Camera Targeting

@@ -47,9 +47,9 @@ public class GameplayOnWinHandlerB : MonoBehaviour
 		int	minZ			= GameplayOnWin.gameplay.CurrentMinZ;
 		int	maxZ			= GameplayOnWin.gameplay.CurrentMaxZ;
 		
-		p.x					= ( minX + maxX ) / 2;
-		p.y					= ( minY + maxY ) / 2 - 0.5f;
-		p.z					= ( minZ + maxZ ) / 2;
+		p.x					= ( minX + maxX ) * 0.5f;
+		p.y					= ( minY + maxY ) * 0.5f - 0.5f;
+		p.z					= ( minZ + maxZ ) * 0.5f;
 		o.transform.position= p;
 		
 		DemoUtility.autoDemo( o , 0.75f );

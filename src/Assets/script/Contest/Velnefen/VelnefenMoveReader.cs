@@ -108,7 +108,7 @@ public class VelnefenMoveReader : UnityEngine.MonoBehaviour {
 		{
 			this.gameObject.transform.rotation = UnityEngine.Quaternion.Lerp(form,to,i);
 			yield return null;
-			i+= UnityEngine.Time.deltaTime * 4;
+			i+= UnityEngine.Time.deltaTime / time;
 		}
 		this.gameObject.transform.rotation = to;
 

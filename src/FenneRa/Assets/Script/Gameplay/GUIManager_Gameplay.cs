@@ -270,7 +270,7 @@ public class GUIManager_Gameplay : MonoBehaviour {
 
         // remove the object without UI layer
         demoSelfRotation.enabled = false;
-        demo.transform.rotation = new Quaternion(0, 0, 0, 0);
+        demo.transform.rotation = Quaternion.identity;
         btnFacebook.collider.enabled = false;
 
         Renderer[] renderers = btnFacebook.GetComponentsInChildren<Renderer>();
@@ -315,6 +315,7 @@ public class GUIManager_Gameplay : MonoBehaviour {
         yield return null; // for waiting while UI finished
         tex.Apply();
         RenderTexture.active = null;
+        Destroy(renderTexture);
 
         // begin to post image to facebook
         SocialNetworkingManager.Instance.postImage(tex, completionPostImageHandler);

@@ -198,7 +198,7 @@ public class SceneManager_Collection : MonoBehaviour {
 			{
 				if(needPlay)
 				{
-					var rand = UnityEngine.Random.Range(0, autoPlayers.Length-1);
+					var rand = UnityEngine.Random.Range(0, autoPlayers.Length);
 					bool done = false;
 					for( int i=rand; i<autoPlayers.Length; i++ )
 					{

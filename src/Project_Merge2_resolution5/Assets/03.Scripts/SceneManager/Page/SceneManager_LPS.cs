@@ -13,6 +13,7 @@ public class SceneManager_LPS : MonoBehaviour {
 		
 		LoadingManager.Instance.beginLoading();
 		Application.LoadLevelAdditiveAsync(Scene.getGUISceneName(GameManager.Instance.CurrentState));
+		while ( null == GUIManager ) yield return null; // the GUI scene's manager sets itself on its Start
 		
 		enabled = false;
 		GUIManager.enabled = false;
