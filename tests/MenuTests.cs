@@ -61,6 +61,22 @@ public class MenuTests
 		Assert.Single(game.Lines.FindAll(l => l.StartsWith("music:")));
 	}
 
+	// A gameplay album plays its next track when one ends, a fade having ended too.
+	[Fact]
+	public void AGameplayAlbumGoesOnAfterAFade()
+	{
+		Game game = new Game().Run("wait 4");
+		MusicMap.Instance.isPlayAlbumOnGameplayIsNormal = true;
+		MusicMap.Instance.musicOnGameplayIsNormal = new AudioClip[] { Resources.Load("Track 1", typeof(AudioClip)) as AudioClip, Resources.Load("Track 2", typeof(AudioClip)) as AudioClip };
+		game.Run("press selectNormalMode", "wait 1", "press PickLevel_01", "wait 3");
+		AudioManager.Instance.autoFadInMusic(0.5f, true);
+		game.Run("wait 1");
+		int before = game.Lines.Count;
+		AudioManager.Instance.GetComponent<AudioSource>().Stop();
+		game.Run("wait 0.1");
+		Assert.Contains(game.Lines.GetRange(before, game.Lines.Count - before), l => l.StartsWith("music: Track "));
+	}
+
 	// Easy and the lottery (its levels have their own rule) are open; normal after easy level 40, hard after normal 40, time and perfect
 	// at 240 stars (the count shown while locked); a mode opened since the last visit shows its lock, replaced half a second later.
 	[Fact]

@@ -152,8 +152,31 @@ public class SavedDataTests
 		Assert.Equal(3, log[0].level);
 		Assert.Equal(6L, log[1].time);
 		Assert.Equal(2.5f, log[0].seconds);
+		DataManager.Log(new Entry { level = 5 }, "play.log");
+		Assert.Equal("", DataManager.ReadLog<Entry>("play.log")[2].name);
 		DataManager.DestyorLogFile("play.log");
 		Assert.Empty(DataManager.ReadLog<Entry>("play.log"));
+
+		// A damaged file loses what it holds from the damage on; the other files are read.
+		string ints = Path.Combine(folder, "DataManager_I.dm");
+		File.WriteAllBytes(ints, File.ReadAllBytes(ints)[..^3]);
+		data = NewDataManager();
+		Assert.Equal(9, data.GetInt("coins", 9));
+		Assert.Equal(1.5f, data.GetFloat("speed"));
+	}
+
+	[Fact]
+	public void ALocalTimeGivesBackItsMillisecondsInAnyTimeZone()
+	{
+		string zone = System.Environment.GetEnvironmentVariable("TZ");
+		System.Environment.SetEnvironmentVariable("TZ", "Asia/Taipei");
+		System.TimeZoneInfo.ClearCachedData();
+		try { Assert.Equal(1234567890123L, DateTimeUtility.getLong(DateTimeUtility.getDate(1234567890123L))); }
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("TZ", zone);
+			System.TimeZoneInfo.ClearCachedData();
+		}
 	}
 
 	[Fact]

@@ -362,7 +362,7 @@ public class AudioManager : MonoBehaviour
             if ( ( backgroundMusic.volume >= 1.0f ) || ( backgroundMusic.volume <= 0.0f ) )
             {
                 deltaVolumePerSecond = 0.0f;
-                enabled              = false;
+                enabled              = isPlayAlbum; // the album goes on in Update
             }
         }
         

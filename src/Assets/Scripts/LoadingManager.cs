@@ -42,6 +42,7 @@ public class LoadingManager : MonoBehaviour {
 	
 	private void Awake(){
 		Instance = this;
+		if (instance != this) return; // a second one is destroyed already
 
 		// Hide the Loading Icon//
 		GetComponentInChildren<Animation> ().Stop ();
@@ -52,7 +53,7 @@ public class LoadingManager : MonoBehaviour {
 		LoadingPanel = GameObject.Find ("Bg_Loading_Panel");
 
 		if (fadeTime > 0) {
-			deltaLoadingPanelAlpha = Mathf.Abs (alphahight - alphaLow) / (fadeTime / Time.deltaTime);
+			deltaLoadingPanelAlpha = Mathf.Abs (alphahight - alphaLow) / fadeTime;
 		} else {
 			alphaLow = 1;
 			alphahight = 1;
@@ -97,7 +98,7 @@ public class LoadingManager : MonoBehaviour {
 			}
 
 			// Create Animation //
-			LoadingPanelAlpha += tempDeltaLoadingPanelAlpha;
+			LoadingPanelAlpha += tempDeltaLoadingPanelAlpha * Time.deltaTime;
 			LoadingPanelColor.a = LoadingPanelAlpha;
 			LoadingPanel.renderer.material.color = LoadingPanelColor;
 

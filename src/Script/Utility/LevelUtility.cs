@@ -107,14 +107,14 @@ public static class LevelUtility
         //Debug: only for editor.
         string path = "Assets/Resources/" + getFilePath() + getFileName( levelID ) + ".bytes";
 
-        BinaryWriter writer = new BinaryWriter( File.Open( path, FileMode.Create ) );
-
-        writer.Write( data.DATA_VERSION );
-
         if ( levelID != data.LEVEL_NUMBER )
         {
             throw MyDebug.logError( "Error happens because level data file crash!" );
         }
+
+        BinaryWriter writer = new BinaryWriter( File.Open( path, FileMode.Create ) );
+
+        writer.Write( data.DATA_VERSION );
         writer.Write( data.LEVEL_NUMBER );
 
         writer.Write( (byte)data.MAX_X );

@@ -50,7 +50,7 @@ public class AnimationPlayer : MonoBehaviour {
                     animation.wrapMode = list[listIndex].wrapMode;
                     animation.CrossFade( list[listIndex].clip.name, list[listIndex].fadeLength );
                 }
-                else if( list[listLength-1].clip.wrapMode != WrapMode.Loop ){  
+                else if( list[listLength-1].wrapMode != WrapMode.Loop ){  
                     final();
                 }
                 else{

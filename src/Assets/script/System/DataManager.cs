@@ -67,14 +67,24 @@ public class DataManager
         FileStream fs = new FileStream(GetiPhoneDocumentsPath() + filename, FileMode.Open);
         BinaryReader reader = new BinaryReader(fs);
         //n个
-        while (reader.PeekChar() != -1)
+        try
         {
-            string key = reader.ReadString();
-            string val = LoadVal(ref reader);
-            AddDictionaryVal(key, val, type);
+            while (reader.PeekChar() != -1)
+            {
+                string key = reader.ReadString();
+                string val = LoadVal(ref reader);
+                AddDictionaryVal(key, val, type);
+            }
         }
-        fs.Close();
-        reader.Close();
+        catch (Exception)
+        {
+            // a damaged file keeps the values read before the damage
+        }
+        finally
+        {
+            fs.Close();
+            reader.Close();
+        }
     }
     private string LoadVal(ref BinaryReader reader)
     {
@@ -298,7 +308,7 @@ public class DataManager
 
         foreach (FieldInfo _Info in type.GetFields())
         {
-            WriteValue(writer, _Info.GetValue(iLog));
+            WriteValue(writer, _Info.GetValue(iLog) ?? string.Empty); // a null string is logged empty
         }
 
         fs.Close();

@@ -14,7 +14,7 @@ public class UBMManager : MonoBehaviour
                 instance = value;
                 DontDestroyOnLoad(instance.gameObject);
             }
-            else { DestroyImmediate(value); }
+            else { DestroyImmediate(value.gameObject); }
         }
     }
 

@@ -40,7 +40,7 @@ public static class Flag
 	}
 	
 	private static Int32 turnOffFlag( Int32 state , Int32 flags ) {
-		return state &= reverseFlag( flags , MAX_INT32 );
+		return state &= ~flags;
 	}
 	
 	private static Int32 reverseFlag( Int32 state , Int32 flags ) {

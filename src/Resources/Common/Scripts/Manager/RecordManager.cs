@@ -97,7 +97,7 @@ public class RecordManager : MonoBehaviour
             }
             else
             {
-                DestroyImmediate(value);
+                DestroyImmediate(value.gameObject);
             }            
         }
     }

@@ -16,7 +16,7 @@ public static class DateTimeUtility
     }
     public static long getLong(System.DateTime dateTime)
     {
-        return (long)(dateTime - Jan1st1970).TotalMilliseconds;
+        return (long)(dateTime.ToUniversalTime() - Jan1st1970).TotalMilliseconds;
     }
     public static System.DateTime getDate(long currentTimeMillis)
     {
