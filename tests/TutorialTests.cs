@@ -21,6 +21,7 @@ public class TutorialTests
 			"press switchPlayAction", "wait 2", "tapcube -1 0 0", "tapcube -1 0 1", "wait 1",
 			"press switchPlayAction", "wait 2", "tapcube 1 0 0", "tapcube 0 0 1", "tapcube 1 0 1", "wait 1",
 			"press switchPlayAction", "wait 2");
+		// In the knock page, a tap on a scene object that is no cube is passed over.
 		GameObject sign = new GameObject("Sign");
 		sign.AddComponent<BoxCollider>();
 		sign.transform.position = new Vector3(2, 0, 0);
