@@ -291,7 +291,7 @@ public class BehaviourTests
 		string[] names = { "Easy", "Normal", "Hard", "Lottery" };
 		for (int i = 0; i < 4; i++) icons[i] = Obj("Btn_Modes_" + names[i]);
 		icons[3].AddComponent<BoxCollider>().enabled = false;
-		LotteryUnlockEffect_v1 effect = Obj("Effect").AddComponent<LotteryUnlockEffect_v1>();
+		LotteryUnlockEffect effect = Obj("Effect").AddComponent<LotteryUnlockEffect>();
 		Host.Wait(0.75f);
 		Assert.InRange(icons[0].transform.localScale.x, 0.4f, 0.6f);
 		Assert.True(icons[3].transform.localScale == Vector3.zero && icons[3].collider.enabled && icons[3].transform.FindChild("Btn_Mo_Lottery(Clone)") != null);

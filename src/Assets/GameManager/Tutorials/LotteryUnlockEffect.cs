@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LotteryUnlockEffect_v1 : MonoBehaviour {
+public class LotteryUnlockEffect : MonoBehaviour {
 
     private GameObject easyIcon;
     private GameObject normalIcon;
