@@ -80,18 +80,18 @@ public class GameplayOnPlaying : MonoBehaviour
 
         IndexDestroyEffect = 0;
         DestroyEffect = new GameObject[3];
-        GameObject octEffect = Resources.Load("Prefab/Vfx/Vfx_Block_Knock", typeof(GameObject)) as GameObject;
-        DestroyEffect[0] = Instantiate(octEffect) as GameObject;
+        GameObject effectPrefab = Resources.Load("Prefab/Vfx/Vfx_Block_Knock", typeof(GameObject)) as GameObject;
+        DestroyEffect[0] = Instantiate(effectPrefab) as GameObject;
         DestroyEffect[0].active = false;
-        DestroyEffect[1] = Instantiate(octEffect) as GameObject;
+        DestroyEffect[1] = Instantiate(effectPrefab) as GameObject;
         DestroyEffect[1].active = false;
-        DestroyEffect[2] = Instantiate(octEffect) as GameObject;
+        DestroyEffect[2] = Instantiate(effectPrefab) as GameObject;
         DestroyEffect[2].active = false;
-        octEffect = Resources.Load("Prefab/Vfx/Vfx_GameMistake2", typeof(GameObject)) as GameObject;
-        MistakeEffect = Instantiate(octEffect) as GameObject;
+        effectPrefab = Resources.Load("Prefab/Vfx/Vfx_GameMistake2", typeof(GameObject)) as GameObject;
+        MistakeEffect = Instantiate(effectPrefab) as GameObject;
         MistakeEffect.active = false;
-        octEffect = Resources.Load("Prefab/Vfx/Vfx_GameMistake1", typeof(GameObject)) as GameObject;
-        MistakeEffectWithMistakeChanceBoard = Instantiate(octEffect) as GameObject;
+        effectPrefab = Resources.Load("Prefab/Vfx/Vfx_GameMistake1", typeof(GameObject)) as GameObject;
+        MistakeEffectWithMistakeChanceBoard = Instantiate(effectPrefab) as GameObject;
         MistakeEffectWithMistakeChanceBoard.active = false;
 
         GameObject effect = Instantiate(Resources.Load("Prefab/Vfx/Vfx_GameStart", typeof(GameObject))) as GameObject;
@@ -217,21 +217,21 @@ public class GameplayOnPlaying : MonoBehaviour
     private void destroyAllCubes()
     {
         Transform tempTransform;
-        Transform[,,] tempStates = CubesInstances;
-        int x = tempStates.GetLength(0);
-        int y = tempStates.GetLength(1);
-        int z = tempStates.GetLength(2);
+        Transform[,,] cubes = CubesInstances;
+        int x = cubes.GetLength(0);
+        int y = cubes.GetLength(1);
+        int z = cubes.GetLength(2);
         for (int i = 0; i < x; i++)
         {
             for (int j = 0; j < y; j++)
             {
                 for (int k = 0; k < z; k++)
                 {
-                    tempTransform = tempStates[i, j, k];
+                    tempTransform = cubes[i, j, k];
                     if (tempTransform != null)
                     {
                         CUBE_STATE state = CubesStates[(int)tempTransform.position.x, (int)tempTransform.position.y, (int)tempTransform.position.z];
-                        if (!Flag.isFlagsOn((int)state, (int)CUBE_STATE.CUBE_ANSWER))
+                        if (!Flag.isFlagsOn((int)state, (int)CUBE_STATE.ANSWER))
                         {
                             destroyTheCube(tempTransform);
                         }
@@ -603,7 +603,7 @@ public class GameplayOnPlaying : MonoBehaviour
     private void switchMarkWithTheCube(Transform cube)
     {
         CUBE_STATE tmpState = getStateOfTheCube(cube);
-        tmpState = (CUBE_STATE)Flag.setFlag((int)tmpState, (int)CUBE_STATE.CUBE_MARK_ON, Flag.To.Reversion);
+        tmpState = (CUBE_STATE)Flag.setFlag((int)tmpState, (int)CUBE_STATE.MARKED, Flag.To.Reversion);
         setStateOfTheCube(cube, tmpState);
         cube.animation.Play("Block_Mark");
         AudioManager.Instance.makeSoundNoise(SoundsMap.Instance.SoundEffectOfMarkingBlock);
@@ -639,17 +639,17 @@ public class GameplayOnPlaying : MonoBehaviour
 
     private bool isTheCubeMarked(CUBE_STATE state)
     {
-        return Flag.isFlagsOn((int)state, (int)CUBE_STATE.CUBE_MARK_ON);
+        return Flag.isFlagsOn((int)state, (int)CUBE_STATE.MARKED);
     }
 
     private bool isTheCubeAnswer(CUBE_STATE state)
     {
-        return Flag.isFlagsOn((int)state, (int)CUBE_STATE.CUBE_ANSWER);
+        return Flag.isFlagsOn((int)state, (int)CUBE_STATE.ANSWER);
     }
 
     private bool isTheCubeBroken(CUBE_STATE state)
     {
-        return Flag.isFlagsOn((int)state, (int)CUBE_STATE.CUBE_FORCE_COVERED);
+        return Flag.isFlagsOn((int)state, (int)CUBE_STATE.BROKEN);
     }
 
     #endregion

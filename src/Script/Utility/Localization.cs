@@ -54,9 +54,9 @@ public static class Localization
         return tex;
     }
 
-    public static void setLanguage(Language playerPrefs)
+    public static void setLanguage(Language language)
     {
-        RecordManager.Instance.writeLanguageSetting(playerPrefs);
+        RecordManager.Instance.writeLanguageSetting(language);
     }
 
     public static Language getLanguage()

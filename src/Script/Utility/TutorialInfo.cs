@@ -14,14 +14,14 @@ public static class TutorialInfo
     // Method.
     public static void setupTutorialName()
     {
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 1 == LevelInfo.Level
             )
         {
             currentTutorial = TutorialName.TutorialOne;
         }
         
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 21 == LevelInfo.Level
             )
         {
@@ -38,14 +38,14 @@ public static class TutorialInfo
 
     public static TutorialName getCurrentTutorialName()
     {
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 1 == LevelInfo.Level
             )
         {
             return TutorialName.TutorialOne;
         }
         
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 21 == LevelInfo.Level
             )
         {
@@ -103,14 +103,14 @@ public static class TutorialInfo
 
     public static bool isTutorial()
     {
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 1 == LevelInfo.Level
             )
         {
             return true;
         }
 
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 21 == LevelInfo.Level
             )
         {
@@ -129,14 +129,14 @@ public static class TutorialInfo
 
     public static string getPageOnePath()
     {
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 1 == LevelInfo.Level
             )
         {
             return "TutorialPages/Tutorial I/Tutorial Page 001";
         }
 
-        if ( GAME_MODE.MODE_1 == LevelInfo.Mode
+        if ( GAME_MODE.EASY == LevelInfo.Mode
              && 21 == LevelInfo.Level
             )
         {

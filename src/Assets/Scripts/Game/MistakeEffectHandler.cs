@@ -69,10 +69,10 @@ public class MistakeEffectHandler : MonoBehaviour
 					
 					int target							= 80 * ( gameplay.RemainingMistakeChances - ( LevelConfig.getMaxMistakeChances() - 1 ) ) - 40;
 					if ( target == (int)t.position.y ) {
-						GameObject command				= Instantiate( Resources.Load( "Prefab/GUI/GUI_B_Empty" , typeof( GameObject ) ) ) as GameObject;
-						command.name					= name.Substring( 0 , 8 );
-						command.transform.position		= t.position;
-						command.transform.parent		= t.parent;
+						GameObject emptyBlock				= Instantiate( Resources.Load( "Prefab/GUI/GUI_B_Empty" , typeof( GameObject ) ) ) as GameObject;
+						emptyBlock.name					= name.Substring( 0 , 8 );
+						emptyBlock.transform.position		= t.position;
+						emptyBlock.transform.parent		= t.parent;
 						
 						GameObject effect				= Instantiate( Resources.Load( "Prefab/GUI/" + name , typeof( GameObject ) ) ) as GameObject;
 						effect.transform.position		= t.position;
@@ -110,8 +110,8 @@ public class MistakeEffectHandler : MonoBehaviour
 			gameplay.playMistakeEffect( cube );
 			
 			CUBE_STATE state						= gameplay.getStateOfTheCube( cube );
-			state									= (CUBE_STATE)Flag.setFlag( (int)state , (int)CUBE_STATE.IS_MARKED , Flag.To.On );
-			state									= (CUBE_STATE)Flag.setFlag( (int)state , (int)CUBE_STATE.IS_LOCKED_FROM_USER , Flag.To.On );
+			state									= (CUBE_STATE)Flag.setFlag( (int)state , (int)CUBE_STATE.MARKED , Flag.To.On );
+			state									= (CUBE_STATE)Flag.setFlag( (int)state , (int)CUBE_STATE.BROKEN , Flag.To.On );
 			gameplay.setStateOfTheCube( cube , state );
 			-- gameplay.RemainingMistakeChances;
 			++ step;

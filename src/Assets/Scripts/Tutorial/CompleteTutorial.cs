@@ -102,10 +102,10 @@ public class CompleteTutorial : MonoBehaviour {
 			}
 			case 5:{
 				// mark it as finished...
-				int topic_one = 3;
+				int score = 3;
 				int topic_id = LevelMap.getLevelID(LevelInfo.Mode, LevelInfo.Level);
 				
-				RecordManager.Instance.writeLevelScore(topic_id, topic_one);
+				RecordManager.Instance.writeLevelScore(topic_id, score);
 				RecordManager.Instance.writeLevelEverPlayed(topic_id);
 				break;
 			}

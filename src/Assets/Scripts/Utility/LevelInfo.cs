@@ -4,7 +4,7 @@ public static class LevelInfo
 {
 	// Variable
 	// ========================================
-	static GAME_MODE mode	= GAME_MODE.MODE_1X1;
+	static GAME_MODE mode	= GAME_MODE.EASY;
 	public static GAME_MODE Mode {
 		get{
 			return mode;
@@ -31,7 +31,7 @@ public static class LevelInfo
 
 
 
-	static LOTTERY_TYPE lottery		= LOTTERY_TYPE.NO_LOTTERY;
+	static LOTTERY_TYPE lottery		= LOTTERY_TYPE.NOT_LOTTERY;
 	public static LOTTERY_TYPE Lottery {
 		get{
 			return lottery;

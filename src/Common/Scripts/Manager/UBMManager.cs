@@ -32,28 +32,28 @@ public class UBMManager : MonoBehaviour
     void init()
     {
         long id = 0;
-        string gid = string.Empty;
-        string gid2 = string.Empty;
+        string guid = string.Empty;
+        string apiKey = string.Empty;
         switch (VersionManager.Instance.BuildingVersion)
         {
             case BuildingVesrion.Android:
                 id = 0;
-                gid = "PLAYTOMIC_GUID_ANDROID";
-                gid2 = "PLAYTOMIC_API_KEY_ANDROID";
+                guid = "PLAYTOMIC_GUID_ANDROID";
+                apiKey = "PLAYTOMIC_API_KEY_ANDROID";
                 break;
 
             case BuildingVesrion.Free:
                 id = 0;
-                gid = "PLAYTOMIC_GUID_FREE";
-                gid2 = "PLAYTOMIC_API_KEY_FREE";
+                guid = "PLAYTOMIC_GUID_FREE";
+                apiKey = "PLAYTOMIC_API_KEY_FREE";
                 break;
             case BuildingVesrion.Full:
                 id = 0;
-                gid = "PLAYTOMIC_GUID_FULL";
-                gid2 = "PLAYTOMIC_API_KEY_FULL";
+                guid = "PLAYTOMIC_GUID_FULL";
+                apiKey = "PLAYTOMIC_API_KEY_FULL";
                 break;
         }
-        Playtomic.Initialize(id, gid, gid2);
+        Playtomic.Initialize(id, guid, apiKey);
     }
 
     void logView()

@@ -9,13 +9,13 @@ public class SceneManager_Credits : MonoBehaviour {
 		set{ guiManager = value;}
 	}
 		
-	private GameObject Valmetor;
-	private GameObject Velvazo;
+	private GameObject Tai;
+	private GameObject PJ;
+	private GameObject Teng;
+	private GameObject Freya;
 	private GameObject Lash;
-	private GameObject Sydeza;
-	private GameObject QUADABEX;
-	private GameObject Obterex;
 	private GameObject Zero;
+	private GameObject Sophia;
 	
 	private bool isInit;
 	
@@ -31,19 +31,19 @@ public class SceneManager_Credits : MonoBehaviour {
 		switch( name )
 		{
 		case "CreditA":
-			return Valmetor;
+			return Tai;
 		case "CreditB":
-			return Velvazo;
+			return PJ;
 		case "CreditC":
-			return Lash;
+			return Teng;
 		case "CreditD":
-			return Sydeza;
+			return Freya;
 		case "CreditE":
-			return QUADABEX;
+			return Lash;
 		case "CreditF":
-			return Obterex;
-		case "CreditG":
 			return Zero;
+		case "CreditG":
+			return Sophia;
 		}
 
 		return null;		
@@ -51,16 +51,16 @@ public class SceneManager_Credits : MonoBehaviour {
 	
 	bool init()
 	{
-		Valmetor = GameObject.Find("CreditA");
-		Velvazo = GameObject.Find("CreditB");
-		Lash = GameObject.Find("CreditC");
-		Sydeza = GameObject.Find("CreditD");
-		QUADABEX = GameObject.Find("CreditE");
-		Obterex = GameObject.Find("CreditF");
-		Zero = GameObject.Find("CreditG");
+		Tai = GameObject.Find("CreditA");
+		PJ = GameObject.Find("CreditB");
+		Teng = GameObject.Find("CreditC");
+		Freya = GameObject.Find("CreditD");
+		Lash = GameObject.Find("CreditE");
+		Zero = GameObject.Find("CreditF");
+		Sophia = GameObject.Find("CreditG");
 		
-		if( null!=Valmetor && null != Velvazo && null != QUADABEX &&
-			null != Obterex && null != Zero && null != Lash && null != Sydeza )
+		if( null!=Tai && null != PJ && null != Lash &&
+			null != Zero && null != Sophia && null != Teng && null != Freya )
 			return true;
 		return false;
 	}
@@ -257,11 +257,11 @@ public class SceneManager_Credits : MonoBehaviour {
 					
 					var ttds = gameObject.AddComponent<TimeToDoSomething>();
 					ttds.time = credit.animation.GetClip(GUIManager.InvokedCredit + "_Press").length - 0.6f;
-					ttds.action = new Action_1() { credit = credit };
+					ttds.action = new actionCrossFadingToDefault() { credit = credit };
 					
 					var ttds2 = gameObject.AddComponent<TimeToDoSomething>();
 					ttds2.time = credit.animation.GetClip(GUIManager.InvokedCredit + "_Press").length;
-					ttds2.action = new Action_2() { credit = credit };
+					ttds2.action = new actionEnablingCollider() { credit = credit };
 					
 					doSecretTask1(GUIManager.InvokedCredit);
 					doSecretTask2(GUIManager.InvokedCredit);
@@ -270,7 +270,7 @@ public class SceneManager_Credits : MonoBehaviour {
 		}
 	}
 	
-	class Action_1 : IAct
+	class actionCrossFadingToDefault : IAct
 	{
 		public GameObject credit;
 		public void act()
@@ -278,7 +278,7 @@ public class SceneManager_Credits : MonoBehaviour {
 			credit.animation.CrossFade(credit.name + "_Default", 0.6f);
 		}
 	}
-	class Action_2 : IAct
+	class actionEnablingCollider : IAct
 	{
 		public GameObject credit;
 		public void act()

@@ -46,14 +46,14 @@ public class VelnefenTextReader {
 			return null;
 		}
 		
-		MovieFrame _class = new MovieFrame();
-		_class.Com = iComs[0];
-		_class.ObjectName = iComs[1];
+		MovieFrame _frame = new MovieFrame();
+		_frame.Com = iComs[0];
+		_frame.ObjectName = iComs[1];
 
-		UnityEngine.Debug.Log(_class.Com);
-		UnityEngine.Debug.Log(_class.ObjectName);
+		UnityEngine.Debug.Log(_frame.Com);
+		UnityEngine.Debug.Log(_frame.ObjectName);
 		
-		return _class;
+		return _frame;
 	}
 	#endregion
 }

@@ -194,9 +194,9 @@ public class RecordManager : MonoBehaviour
         { return false; }
     }
 
-    public void writeLanguageSetting(Language playerPrefs)
+    public void writeLanguageSetting(Language language)
     {
-        PlayerPrefs.SetInt(Keyword.Language(), (byte)playerPrefs);
+        PlayerPrefs.SetInt(Keyword.Language(), (byte)language);
     }
     public Language readLanguageSetting()
     {

@@ -314,7 +314,7 @@ public class GameplayHelper : MonoBehaviour
 		
 		if (this.CurrentCooldownTime <= 0F)
 		{
-			if (action == PLAY_ACTION.KNOCK)
+			if (action == PLAY_ACTION.HIT)
 			{
 				animation.CrossFade(this.knockAnimationName, fadeToKnockAnimation);
 			}
@@ -333,7 +333,7 @@ public class GameplayHelper : MonoBehaviour
 
 	private void autoPlayAnimation()
 	{
-		if (playAction == PLAY_ACTION.KNOCK)
+		if (playAction == PLAY_ACTION.HIT)
 		{
 			animation.CrossFade(this.knockAnimationName, fadeToKnockAnimation);
 		}
@@ -359,7 +359,7 @@ public class GameplayHelper : MonoBehaviour
 			{
 				CUBE_STATE cubeState = CubesStates[(int) cube.position.x, (int) cube.position.y, (int) cube.position.z];
 
-				if (!Flag.isFlagsOn((int) cubeState, (int) CUBE_STATE.OUT_OF_BOUND))
+				if (!Flag.isFlagsOn((int) cubeState, (int) CUBE_STATE.ANSWER))
 				{
 					RandomlyShake component = cube.gameObject.AddComponent<RandomlyShake>();
 					component.totalTime = EffectTime;

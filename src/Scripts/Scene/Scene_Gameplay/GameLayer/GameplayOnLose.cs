@@ -20,10 +20,10 @@ public class GameplayOnLose : MonoBehaviour
 		
 		if (this.delayTime <= 0.0F)
 		{
-			GameObject ownPlayAgain = GameObject.Find("Tex_Play_Gameplay_Position");
+			GameObject playAgainPosition = GameObject.Find("Tex_Play_Gameplay_Position");
 			
 			GameObject playAgain = GameObject.Find("Tex_Play_Gameplay");
-			playAgain.transform.position = ownPlayAgain.transform.position;
+			playAgain.transform.position = playAgainPosition.transform.position;
 		}
 		
 		GameObject.Find("Main Camera").GetComponent<CameraManager_Gameplay>().enabled = false;

@@ -4,9 +4,7 @@ public enum CUBE_TYPE : byte { DEFAULT, BROKEN }
 public enum CUBE_STATE { DEFAULT = 0x00,
 	                   ANSWER = 0x01, 
                        MARKED = 0x02, 
-                       BROKEN = 0x04,
-                       CUBE_ANSWER = ANSWER, OUT_OF_BOUND = ANSWER, CUBE_MARK_ON = MARKED, IS_MARKED = MARKED,
-                       CUBE_FORCE_COVERED = BROKEN, IS_LOCKED_FROM_USER = BROKEN
+                       BROKEN = 0x04
                      } //be xor 
 public enum CUBE_COLOR : byte { DEFAULT, DEFAULT_MARK, WHITE, BLUE, GREEN, RED,
                         COLOR_FIVE, COLOR_SIX, COLOR_SEVEN, COLOR_EIGHT, COLOR_NINE, COLOR_TEN,
@@ -50,12 +48,12 @@ public interface ITutorial
 public enum LEVEL_STATE : byte { UNDEFINED, LOADING, GAMEPLAY, WIN, LOSE, }
 
 public enum GAME_RUN : byte { RUNNING, PAUSED, }
-public enum GAME_MODE : byte { EASY, NORMAL, HARD, LOTTERY, TIME, PERFECT, MODE_1 = EASY, MODE_1X1 = EASY }
+public enum GAME_MODE : byte { EASY, NORMAL, HARD, LOTTERY, TIME, PERFECT,  }
 
 public enum PROMPT_STYLE : byte  { DEFAULT, GRAY}
 public enum PROMPT_TYPE : byte { ONE_STACK, TWO_STACKS, THREE_STACKS}
 
-public enum PLAY_ACTION : byte { HIT, MARK, KNOCK = HIT }
+public enum PLAY_ACTION : byte { HIT, MARK }
 
 public enum SECTION_MOVE : byte{ FORWARD, BACKWARD }
 
@@ -63,7 +61,7 @@ public enum LEVEL_MODE : int { DEFAULT, TIME_LIMIT, CANNOT_MISS}
 
 public enum TutorialName : byte { TutorialOne, TutorialTwo, TutorialThree, UNKNOWN }
 
-public enum LOTTERY_TYPE : byte  { NOT_LOTTERY, TIMEPERFECT, TIME_LIMITED, PERFECT, NO_LOTTERY = NOT_LOTTERY}
+public enum LOTTERY_TYPE : byte  { NOT_LOTTERY, TIMEPERFECT, TIME_LIMITED, PERFECT}
 
 public enum Language :byte  { Default = 0x00, Chinese_Trandition, Chinese_Simple, English, Japanese, Korean, French, German, Spanish, Portuguese}
 public enum Credit : int { Tai, PJ, Freya, Teng, Lash, Zero, Sophia}
