@@ -66,8 +66,8 @@ public static partial class Content
 
 		// 33 collections of 6 levels, the last one taking the rest.
 		CollectionMap collections = Obj("CollectionMap").AddComponent<CollectionMap>();
-		collections.levelIdsToCollectionIds = new int[200];
-		for (int i = 0; i < 200; i++) collections.levelIdsToCollectionIds[i] = Math.Min(i / 6 + 1, 33);
+		collections.levelIdsToCollectionIds = new int[RecordManager.totalLevel];
+		for (int i = 0; i < RecordManager.totalLevel; i++) collections.levelIdsToCollectionIds[i] = Math.Min(i / 6 + 1, 33);
 
 		Clips(Obj("MusicMap").AddComponent<MusicMap>());
 		Clips(Obj("SoundsMap").AddComponent<SoundsMap>());

@@ -182,7 +182,7 @@ public class GameplayTests
 	public void LevelFilesReadBackWithPromptsMatchingTheirAnswersAndAWrongNumberIsRefused()
 	{
 		new Game();
-		for (int id = 1; id <= 200; id++)
+		for (int id = 1; id <= RecordManager.totalLevel; id++)
 		{
 			LevelData data = LevelUtility.readLevelData(id);
 			CUBE_STATE[,,] cubes = data.CUBES_STATE;

@@ -280,7 +280,7 @@ public class CameraManager_Gameplay : MonoBehaviour {
 					CUBE_STATE state = 
 						gameplay.CubesStates[(int)hit.transform.position.x, (int)hit.transform.position.y, (int)hit.transform.position.z];
 
-					if(Flag.isFlagsOn((int)state, 2)){
+					if(Flag.isFlagsOn((int)state, (int)CUBE_STATE.MARKED)){
 						isFlagsMark = true;
 					}else{
 						isFlagsMark = false;
@@ -291,7 +291,7 @@ public class CameraManager_Gameplay : MonoBehaviour {
 					CUBE_STATE state = 
 						gameplay.CubesStates[(int)hit.transform.position.x, (int)hit.transform.position.y, (int)hit.transform.position.z];
 
-					if(isFlagsMark == Flag.isFlagsOn((int)state, 2)){
+					if(isFlagsMark == Flag.isFlagsOn((int)state, (int)CUBE_STATE.MARKED)){
 						isHitCube = true;
 					}
 				}

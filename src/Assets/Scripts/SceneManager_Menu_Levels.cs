@@ -70,7 +70,7 @@ public class SceneManager_Menu_Levels : MonoBehaviour {
 						TimeToDoSomething timeToDoSomething = this.gameObject.AddComponent<TimeToDoSomething>();
 						timeToDoSomething.time = 0.75f;
 						timeToDoSomething.action = new actionCompletingLevels();
-						((timeToDoSomething.action as actionCompletingLevels)).icon = icon;
+						(timeToDoSomething.action as actionCompletingLevels).icon = icon;
 						RecordManager.Instance.NewestCompletedLevelID = 0;
 					}
 				}
@@ -110,8 +110,8 @@ public class SceneManager_Menu_Levels : MonoBehaviour {
 			TimeToDoSomething timeToDoSomething = this.gameObject.AddComponent<TimeToDoSomething>();
 			timeToDoSomething.time = 0.5f;
 			timeToDoSomething.action = new actionGettingStars();
-			((timeToDoSomething.action as actionGettingStars)).text = text;
-			((timeToDoSomething.action as actionGettingStars)).currentTotalScore = newTotalScore;
+			(timeToDoSomething.action as actionGettingStars).text = text;
+			(timeToDoSomething.action as actionGettingStars).currentTotalScore = newTotalScore;
 		}
 
 		totalScore = newTotalScore;

@@ -33,24 +33,24 @@ public class SceneManager_Menu_Main : MonoBehaviour
 			foreach( UIBistateInteractivePanel btn in btns ) {
 				if(btn.name == "Btn_Language_Panel")
 				{
-					((btn)).Reveal();
+					btn.Reveal();
 				}
 			}
 		}
 
 		// auto demo
-		int levelID = UnityEngine.Random.Range(1, 200);
+		int levelID = UnityEngine.Random.Range(1, RecordManager.totalLevel);
 		int randomDirection = UnityEngine.Random.Range(0, 2) == 0 ? -1 : 1;
 		// pick a random level and look for one that has been completed.
 		int index = 0;
-		for( ; index < 200; index++ ) {
+		for( ; index < RecordManager.totalLevel; index++ ) {
 			if( ! RecordManager.Instance.hasLevelScore(levelID) ) {
 				levelID += randomDirection;
 				if( 1 == randomDirection ) {
-					levelID = ( levelID > 200 ) ? 1 : levelID;
+					levelID = ( levelID > RecordManager.totalLevel ) ? 1 : levelID;
 				}
 				else {
-					levelID = ( levelID < 1 ) ? 200 : levelID;
+					levelID = ( levelID < 1 ) ? RecordManager.totalLevel : levelID;
 				}
 			}
 			else {
@@ -59,7 +59,7 @@ public class SceneManager_Menu_Main : MonoBehaviour
 		}
 
 		string path;
-		if( 200 == index ) {
+		if( RecordManager.totalLevel == index ) {
 			path = "Prefab/Block/B_Lock"; 
 		}
 		else {

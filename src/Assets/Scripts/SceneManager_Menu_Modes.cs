@@ -205,7 +205,7 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 		icon.collider.enabled = false; // let can't be selected.
 		
 		if( isTextMesh ) {
-			(GameObject.Find("Tex_Modes_" + modeStr) as GameObject).renderer.enabled = false;
+			GameObject.Find("Tex_Modes_" + modeStr).renderer.enabled = false;
 			children = GameObject.Find("Obj_StarLimit_" + modeStr).GetComponentsInChildren<TextMesh>();
 			foreach( TextMesh child in children ) {
 				if( "Obj_StarNumber" == child.gameObject.name ) {
@@ -217,10 +217,10 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 		TimeToDoSomething timeToDoSomething = this.gameObject.AddComponent<TimeToDoSomething>();
 		timeToDoSomething.time = 0.5f;
 		timeToDoSomething.action = new action();
-		((timeToDoSomething.action as action)).icon = icon;
-		((timeToDoSomething.action as action)).locked = locked;
-		((timeToDoSomething.action as action)).path = path;
-		((timeToDoSomething.action as action)).mode = mode;
+		(timeToDoSomething.action as action).icon = icon;
+		(timeToDoSomething.action as action).locked = locked;
+		(timeToDoSomething.action as action).path = path;
+		(timeToDoSomething.action as action).mode = mode;
 	}
 
 	private void createGameObjectWithTransformAndOffset( string path, Transform target, float offsetX, float offsetY, float offsetZ ) {
@@ -239,7 +239,7 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 			return true;
 
 		if( mode == GAME_MODE.NORMAL ) {
-			int levelIDOfLastOfEasyMode = LevelMap.getLevelID(GAME_MODE.EASY, 40); // 通關後解開
+			int levelIDOfLastOfEasyMode = LevelMap.getLevelID(GAME_MODE.EASY, RecordManager.totalEasyLevel); // 通關後解開
 
 			if( RecordManager.Instance.isLevelEverPlayed(levelIDOfLastOfEasyMode) ) {
 				return true;
@@ -249,7 +249,7 @@ public class SceneManager_Menu_Modes : MonoBehaviour
 			}
 		}
 		else if( mode == GAME_MODE.HARD ) {
-			int levelIDOfLastOfNormalMode = LevelMap.getLevelID(GAME_MODE.NORMAL, 40); // 通關後解開
+			int levelIDOfLastOfNormalMode = LevelMap.getLevelID(GAME_MODE.NORMAL, RecordManager.totalNormalLevel); // 通關後解開
 			
 			if( RecordManager.Instance.isLevelEverPlayed(levelIDOfLastOfNormalMode) ) {
 				return true;

@@ -80,9 +80,9 @@ public class CollectionOnWin : MonoBehaviour
             { 
                 GameObject.Find("Vfx_GameCollection").active = false;
 
-                float deltX = (float) (this.originPosition.x - this.demo.transform.position.x) / this.timeOfMakingDemoHome;
-                float deltY = (float) (this.originPosition.y - this.demo.transform.position.y) / this.timeOfMakingDemoHome;
-                float deltZ = (float) (this.originPosition.z - this.demo.transform.position.z) / this.timeOfMakingDemoHome;
+                float deltX = (this.originPosition.x - this.demo.transform.position.x) / this.timeOfMakingDemoHome;
+                float deltY = (this.originPosition.y - this.demo.transform.position.y) / this.timeOfMakingDemoHome;
+                float deltZ = (this.originPosition.z - this.demo.transform.position.z) / this.timeOfMakingDemoHome;
                 this.deltVector3PerSecond = new Vector3(deltX, deltY, deltZ);
                 this.initStep = true; 
             }

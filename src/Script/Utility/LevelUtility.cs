@@ -187,7 +187,7 @@ public static class LevelUtility
                         (CUBE_STATE)reader.ReadInt32();
 
                     if ( !Flag.isFlagsOn( (int)_CUBES_STATE[ counter_1, counter_2, counter_3 ],
-                                          1 )
+                                          (int)CUBE_STATE.ANSWER )
                        )
                     {
                         returnValue++;

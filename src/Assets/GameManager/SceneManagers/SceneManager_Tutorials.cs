@@ -54,8 +54,7 @@ public class SceneManager_Tutorials: MonoBehaviour {
 
     private void setupPageOne() {
         TutorialInfo.setupTutorialName ();
-        string temp = TutorialInfo.getPageOnePath ();
-        GameObject tutorialObject = Resources.Load (temp, typeof(GameObject)) as GameObject;
+        GameObject tutorialObject = Resources.Load (TutorialInfo.getPageOnePath (), typeof(GameObject)) as GameObject;
         TutorialPlayer.Instance.setPageOne (tutorialObject.GetComponent<TutorialPage> ());
     }
 

@@ -20,7 +20,6 @@ public class AnimationPlayer : MonoBehaviour {
                 gameObject.AddComponent<Animation>();
             }
 
-            int i = 0;
             foreach( AnimationItem item in list ){
                 if( null == animation.GetClip( item.clip.name ) ){
                     AnimationClip clip = Instantiate( item.clip ) as AnimationClip;

@@ -26,7 +26,7 @@ public class TimeToDisable : MonoBehaviour {
             if( 0 != regenerationTimes ){
                 if( 0 == remainingTimes ){
                     DestroyImmediate( gameObject ); 
-;                }
+                }
             }
         }
         currentLife -= Time.deltaTime;

@@ -25,8 +25,7 @@ public class GameplayOnWinHandlerC : MonoBehaviour
 		path[ 1 ]				= "Prefab/Vfx/Star/Vfx_StarOn_C";
 		path[ 2 ]				= "Prefab/Vfx/Star/Vfx_StarOn_R";
 			
-		int	value				= GameplayOnWin.gameplay.RemainingMistakeChances;
-		score					= value;
+		score					= GameplayOnWin.gameplay.RemainingMistakeChances;
 	}
 	
 	

@@ -55,7 +55,7 @@ public class CompleteTutorial : MonoBehaviour {
 				itemPosition.y = itemY - 0.5f;
 				itemPosition.z = itemZ;
 				
-				prefabItem.transform.position = itemPosition;;
+				prefabItem.transform.position = itemPosition;
 				
 				// auto demonstrate it.
 				DemoUtility.autoDemo(prefabItem);

@@ -14,7 +14,7 @@ public class EnableButtonPlay : MonoBehaviour {
 		}
 		
 		button.GetComponent<BoxCollider>().enabled = true;
-		button.transform.transform.position = frontPosition;
+		button.transform.position = frontPosition;
 
 		enabled = false;
 	}

@@ -77,7 +77,7 @@ public class ListenPlayerKnockAllCubes : MonoBehaviour {
 								if(1 == count){
 									GameObject button = GameObject.Find(SceneManager_Tutorials.Instance.Btn_Play);
 									button.GetComponent<BoxCollider>().enabled = false;
-									button.transform.transform.position = new Vector3(420,-260,0);
+									button.transform.position = new Vector3(420,-260,0);
 									
 										missionCompleted = true;
 								}

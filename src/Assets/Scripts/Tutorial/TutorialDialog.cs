@@ -104,8 +104,6 @@ public class TutorialDialog : TutorialElement {
 	
 	private void setupElementText(){
 		if (null != ElementText){
-			string name = elementText.name;
-			
 			ElementText = 
 				Instantiate(elementText)as GameObject;
 			
@@ -115,8 +113,6 @@ public class TutorialDialog : TutorialElement {
 
 	private void setupElementDialog(){
 		if (null != ElementDialog){
-			string name = elementDialog.name;
-			
 			ElementDialog = 
 				Instantiate(elementDialog) as GameObject;
 			

@@ -89,8 +89,6 @@ public class TutorialItem : TutorialElement {
 
 	private void setupElementItem(){
 		if (null != ElementItem){
-			string name = elementItem.name;
-			
 			ElementItem = 
 				Instantiate(elementItem) as GameObject;
 			

@@ -20,7 +20,7 @@ public static class Flag
 	public static Int32 setFlag( Int32 state , Int32 flags , Flag.To operation ) {
 		switch( operation ) {
 		case To.On:
-			state			= trunOnFlag( state , flags );;
+			state			= trunOnFlag( state , flags );
 			break;
 			
 		case To.Off:

@@ -93,13 +93,13 @@ public class DataManager
     private void AddDictionaryVal(string key, string val, Type type)
     {
         if (type.Equals(typeof(int)))
-            Dictionary_int.Add(key, val.ToString());
+            Dictionary_int.Add(key, val);
         else if (type.Equals(typeof(string)))
-            Dictionary_string.Add(key, val.ToString());
+            Dictionary_string.Add(key, val);
         else if (type.Equals(typeof(float)))
-            Dictionary_float.Add(key, val.ToString());
+            Dictionary_float.Add(key, val);
         else if (type.Equals(typeof(long)))
-            Dictionary_long.Add(key, val.ToString());
+            Dictionary_long.Add(key, val);
     }
     private void SaveData(Type type)
     {
@@ -268,7 +268,7 @@ public class DataManager
     {
         if (Dictionary_long.ContainsKey(key))
         {
-            return long.Parse(TeldatiaSecurity.Instance.Decrypt(Dictionary_long[key].ToString()));
+            return long.Parse(TeldatiaSecurity.Instance.Decrypt(Dictionary_long[key]));
         }
         return defaultval;
     }

@@ -15,8 +15,8 @@ public class DrawBigBox : MonoBehaviour {
 	private const float sizeZ = 10f;
 
 
-	private static Vector3 center = new Vector3 (4.5f, 4.5f, 4.5f);
-	private static Vector3 size = new Vector3 (10.0f, 10f, 10f);
+	private static Vector3 center = new Vector3 (centetX, centetY, centetZ);
+	private static Vector3 size = new Vector3 (sizeX, sizeY, sizeZ);
 
 	void OnDrawGizmos() {
 		Gizmos.color = Color.white;

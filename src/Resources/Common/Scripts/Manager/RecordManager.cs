@@ -415,7 +415,7 @@ public class RecordManager : MonoBehaviour
         {
             if (!PlayerPrefs.HasKey(key))
             {
-                PlayerPrefs.SetInt(key, (byte)1);
+                PlayerPrefs.SetInt(key, 1);
                 PlayerPrefs.Save();
             }
         }

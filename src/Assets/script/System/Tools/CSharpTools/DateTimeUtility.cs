@@ -20,7 +20,6 @@ public static class DateTimeUtility
     }
     public static System.DateTime getDate(long currentTimeMillis)
     {
-        TimeSpan _tempTimeSpan = new TimeSpan(currentTimeMillis * 10000);
-        return Jan1st1970.Add(_tempTimeSpan).ToLocalTime();
+        return Jan1st1970.Add(new TimeSpan(currentTimeMillis * TimeSpan.TicksPerMillisecond)).ToLocalTime();
     }
 }
