@@ -69,9 +69,9 @@ public class MistakeEffectHandler : MonoBehaviour
 					
 					int target							= 80 * ( gameplay.RemainingMistakeChances - ( LevelConfig.getMaxMistakeChances() - 1 ) ) - 40;
 					if ( target == (int)t.position.y ) {
-						GameObject emptyBlock				= Instantiate( Resources.Load( "Prefab/GUI/GUI_B_Empty" , typeof( GameObject ) ) ) as GameObject;
+						GameObject emptyBlock			= Instantiate( Resources.Load( "Prefab/GUI/GUI_B_Empty" , typeof( GameObject ) ) ) as GameObject;
 						emptyBlock.name					= name.Substring( 0 , 8 );
-						emptyBlock.transform.position		= t.position;
+						emptyBlock.transform.position	= t.position;
 						emptyBlock.transform.parent		= t.parent;
 						
 						GameObject effect				= Instantiate( Resources.Load( "Prefab/GUI/" + name , typeof( GameObject ) ) ) as GameObject;
